@@ -1,0 +1,88 @@
+using UnityEngine;
+
+
+public enum CRPropType
+{
+    ClubProp=       0,
+    SwordProp=      1, 
+    BowProp=        2, 
+    LadderProp=     3, 
+    ValveProp=      4,
+
+    FoodAddBlood=   20,
+    FoodLvUp=       21,
+    FoodBloodLost=  22,
+    FoodFaster=     23,
+
+    ArmorBlood=     31
+}
+
+public enum CRPropState
+{   
+    PropOnFloor=        0,
+    PropInPlayer=       1
+}
+
+public class CRProp : MonoBehaviour {
+
+
+
+
+    public CRPropType  m_Proptype;
+    public CRPropState m_Propstate;
+    public int        m_DynamicIndex;
+
+    public AudioClip m_EatPropVoice;
+
+	// Use this for initialization
+	void Init () {
+
+    }
+	public void Awake()
+	{
+		Init();
+	}
+    void Start () {
+
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+
+    void OnTriggerEnter(Collider other)
+    {
+
+        if(this.m_Propstate==CRPropState.PropOnFloor && other.gameObject.tag == "Player")
+        {
+            m_Propstate = CRPropState.PropInPlayer;
+			int m_proptype = (int)m_Proptype;
+
+            if (CRMultiplayerManager.mInstance.myPlayerInfo.mServerOrClient == ServerOrClient.Server)
+            {
+				if(m_proptype < 6)
+				{
+					other.gameObject.GetComponent<CRPlayer>().m_STProps[m_proptype].PropNum++;
+					Debug.Log("OnTriggerEnter: add one m_STProps ");
+				}
+				else if(m_proptype >= 20 && m_proptype <30)
+				{
+					int for_food = m_proptype - 20;
+					other.gameObject.GetComponent<CRPlayer>().m_STPropFoods[for_food].PropNum++;
+					Debug.Log("OnTriggerEnter: add one m_STPropFoods ");
+				}
+				else if (m_proptype == 31)
+				{
+					other.gameObject.GetComponent<CRPlayer>().m_ArmorValue = 100;
+				}
+            }
+            
+
+            CRSynEvent.mInstance.GenPropDestroyEvent(this);
+            this.audio.PlayOneShot(this.m_EatPropVoice);
+        }
+
+    }
+}

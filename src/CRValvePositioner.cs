@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CRValvePositioner : MonoBehaviour 
+{
+	public CRDoorID m_DoorID;
+	
+	void Start () 
+	{
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

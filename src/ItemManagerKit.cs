@@ -1,0 +1,13 @@
+using UnityEngine;
+public class ItemManagerKit : MonoBehaviour 
+{
+	void Start () 
+    {
+		
+	}
+	
+	void Update () 
+    {
+		
+	}
+}

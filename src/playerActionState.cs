@@ -1,0 +1,22 @@
+public enum playerActionState
+{
+    idle,
+    walk,
+    idleattack,
+    walkattack,
+    jump,
+    onladder,
+    beattack,
+    sitDown,
+    crouch,
+    pushup,
+    dance,
+    happy,
+    hug,
+    sitDownComplete,
+    crouchComplete,
+    pushupComplete,
+    hugComplete,
+    idleattackComplete,
+    walkattackComplete
+}
