@@ -84,7 +84,7 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 		
 		if (multiplayerMode == MultiMode.PhotonCloudOnline)
 			PhotonNetwork.Disconnect();
-		else if (multiplayerMode == MultiMode.GameCenterBTModeOffline)
+		else if (multiplayerMode == MultiMode.LocalWiFi)
 		{	
 			if(GameKitManager.isConnected())
 				GameKitBinding.invalidateSession();
@@ -140,7 +140,7 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 	
 	public void sendMessageToPeersAdapt( string[] peerIds, string gameObjectStr, string method, string param, bool reliably  )
 	{
-		if (multiplayerMode == MultiMode.GameCenterBTModeOffline)
+		if (multiplayerMode == MultiMode.LocalWiFi)
 			GameKitBinding.sendMessageToPeers( peerIds, gameObjectStr, method, param, reliably );
 		else
 			photonView.RPC("TransMessageToObject", PhotonTargets.Others, peerIds, gameObjectStr, method, param, reliably );
@@ -247,7 +247,7 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 	public void BroadcastMessageOnline(string msg)
 	{
 		mMessageList.Add(msg);
-		if (multiplayerMode == MultiMode.GameCenterBTModeOffline)
+		if (multiplayerMode == MultiMode.LocalWiFi)
 		{
 			GameKitBinding.sendData( "CNRMultiplayerManager", "AddMessageOnline", msg, false );
 		}
@@ -528,7 +528,7 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 		
 		mMessageList.Add(msg);
 		
-		if (multiplayerMode == MultiMode.GameCenterBTModeOffline)
+		if (multiplayerMode == MultiMode.LocalWiFi)
 		{
 			GameKitBinding.sendData( "CNRMultiplayerManager", "AddMessageOnline", msg, false );
 		}

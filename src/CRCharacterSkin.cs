@@ -29,7 +29,7 @@ public class CRCharacterSkin : MonoBehaviour {
 		handleft = transform.Find("handleft/handleft_new").gameObject;
 		// Only these two theme values assign the right hand; with the Christmas theme it is a
 		// direct child rather than a nested path.
-		if(pInfo.mThemeType == CRThemeType.ThemeNone)
+		if(pInfo.mThemeType == CRThemeType.ThemeNormal)
 		handright = transform.Find("handright/handright_new").gameObject;
 		else if(pInfo.mThemeType == CRThemeType.ThemeChristmas)
 		handright = transform.Find("handrightThemeChristmas").gameObject;

@@ -57,7 +57,7 @@ public class CRExampleSkin : MonoBehaviour {
 		// singletons must exist every frame; afterwards the flag stops the checks.
 		if(characterChoose == false)
 		if(CRMultiplayerManager.mInstance.mEDoorOpenOrClose == 1)
-		if(CRPlayer.mInstance.m_Playertype == PlayerType.PLAYER_CT)
+		if(CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
 		{
 			handmaterial.mainTexture = copHand;
 			characterChoose = true;

@@ -190,7 +190,7 @@ public class CRJoyStickController : MonoBehaviour
 	{
 		// Outside a started game the jump flag is cleared, so no half-finished jump arc carries
 		// into the next round.
-		if (CRGame.mInstance.m_Gamestate != CRGameState.Started) {
+		if (CRGame.mInstance.m_Gamestate != CRGameState.InGame) {
 			isJumping = false;
 			return;
 		}

@@ -72,7 +72,7 @@ public class CRMillorPlayerAnimationControl : MonoBehaviour {
 		// the theme; only the default and Christmas themes set them.
 		bodyAnimation= transform.Find ("Capsule/handother").GetComponent<Animation>();
 
-		if(pInfo.mThemeType == CRThemeType.ThemeDefault){
+		if(pInfo.mThemeType == CRThemeType.ThemeNormal){
 			firePoint= transform.Find ("Capsule/handother/handright/bow/firePoint");
 			handAnimation = transform.Find ("Capsule/handother/handright").GetComponent<Animation>();
 		}

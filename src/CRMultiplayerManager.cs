@@ -95,7 +95,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
         {
             CR_MAX_GAME_ROUND_TIME = UserDataController.GetRoundTimeSetting() * 60;
         }
-        if (multiplayerMode == CRMultiMode.Local)
+        if (multiplayerMode == CRMultiMode.LocalWiFi)
         {
             CR_MAX_GAME_ROUND_TIME = 1800.0f;
         }
@@ -132,7 +132,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
         GameKitManager.peerConnectedForVoiceChat -= onPeerConnectedForVoiceChat;
         GameKitManager.peerDisconnectedFromVoiceChat -= onPeerDisconnectedFromVoiceChat;
         mInstance = null;
-        if (multiplayerMode == CRMultiMode.Local && GameKitManager.isConnected() && !isRestartNewRound)
+        if (multiplayerMode == CRMultiMode.LocalWiFi && GameKitManager.isConnected() && !isRestartNewRound)
         {
             GameKitBinding.invalidateSession();
         }
@@ -151,7 +151,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
 
     public bool isConnectedAdapt()
     {
-        if (multiplayerMode == CRMultiMode.Local)
+        if (multiplayerMode == CRMultiMode.LocalWiFi)
         {
             return GameKitManager.isConnected();
         }
@@ -433,7 +433,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
         {
             return;
         }
-        if (serverPeerId == peerId && CRGame.mInstance.m_Gamestate == CRGameState.Playing)
+        if (serverPeerId == peerId && CRGame.mInstance.m_Gamestate == CRGameState.InGame)
         {
         }
     }
@@ -547,7 +547,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
 
     public void Refresh()
     {
-        if (multiplayerMode == CRMultiMode.Local)
+        if (multiplayerMode == CRMultiMode.LocalWiFi)
         {
             GameKitBinding.invalidateSession();
             GameKitBinding.setSessionMode(GameKitSessionMode.Peer);
@@ -577,7 +577,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
 
     public void InitMyPlayerInfo()
     {
-        if (multiplayerMode == CRMultiMode.Local)
+        if (multiplayerMode == CRMultiMode.LocalWiFi)
         {
             myPlayerInfo = myPlayerObj.GetComponent<CRPlayerInfo>();
             myPlayerInfo.mConnnectStatus = CRConnectStatus.Ready;
@@ -744,7 +744,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
     public void BroadcastMessageOnline(string msg)
     {
         mMessageList.Add(msg);
-        if (multiplayerMode == CRMultiMode.Local)
+        if (multiplayerMode == CRMultiMode.LocalWiFi)
         {
             GameKitBinding.sendData(gameObject.name, "AddMessageOnline", msg, false);
         }
@@ -864,6 +864,24 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
         sendMessageToPeersAdapt(peerIds, gameObject.name, "SetEntranceDoorOpenOrClose",
             "null", false);
         mEDoorOpenOrClose = (byte)1;
+    }
+
+    public void SetRobberWinOrLoseState(bool bwinorlose)
+    {
+        List<string> plList = GetTmpPlayerList();
+        string[] peerIds = new string[plList.Count];
+        plList.CopyTo(peerIds);
+        sendMessageToPeersAdapt(peerIds, gameObject.name, "SetRobberWinOrLose", bwinorlose ? "win" : "lose", false);
+        SetRobberWinOrLose(bwinorlose ? "win" : "lose");
+    }
+
+    public void SetCopWinOrLoseState(bool bwinorlose)
+    {
+        List<string> plList = GetTmpPlayerList();
+        string[] peerIds = new string[plList.Count];
+        plList.CopyTo(peerIds);
+        sendMessageToPeersAdapt(peerIds, gameObject.name, "SetCopWinOrLose", bwinorlose ? "win" : "lose", false);
+        SetCopWinOrLose(bwinorlose ? "win" : "lose");
     }
 
     public List<string> GetTmpPlayerList()
@@ -1083,7 +1101,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
     public void sendMessageToPeersAdapt(string[] peerIds, string gameObjectStr, string method, string param,
         bool reliably)
     {
-        if (multiplayerMode == CRMultiMode.Local)
+        if (multiplayerMode == CRMultiMode.LocalWiFi)
         {
             GameKitBinding.sendMessageToPeers(peerIds, gameObjectStr, method, param, reliably);
         }
@@ -1107,7 +1125,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
     public void StopSynAction()
     {
         StopAllCoroutines();
-        if (multiplayerMode == CRMultiMode.Local)
+        if (multiplayerMode == CRMultiMode.LocalWiFi)
         {
             if (GameKitManager.isConnected())
             {

@@ -1,28 +1,6 @@
 using UnityEngine;
 
 
-public enum CRPropType
-{
-    ClubProp=       0,
-    SwordProp=      1, 
-    BowProp=        2, 
-    LadderProp=     3, 
-    ValveProp=      4,
-
-    FoodAddBlood=   20,
-    FoodLvUp=       21,
-    FoodBloodLost=  22,
-    FoodFaster=     23,
-
-    ArmorBlood=     31
-}
-
-public enum CRPropState
-{   
-    PropOnFloor=        0,
-    PropInPlayer=       1
-}
-
 public class CRProp : MonoBehaviour {
 
 
@@ -55,12 +33,12 @@ public class CRProp : MonoBehaviour {
     void OnTriggerEnter(Collider other)
     {
 
-        if(this.m_Propstate==CRPropState.PropOnFloor && other.gameObject.tag == "Player")
+        if(this.m_Propstate==CRPropState.PropInGround && other.gameObject.tag == "Player")
         {
             m_Propstate = CRPropState.PropInPlayer;
 			int m_proptype = (int)m_Proptype;
 
-            if (CRMultiplayerManager.mInstance.myPlayerInfo.mServerOrClient == ServerOrClient.Server)
+            if (CRMultiplayerManager.mInstance.myPlayerInfo.mServerOrClient == CRServerOrClient.Server)
             {
 				if(m_proptype < 6)
 				{

@@ -45,7 +45,7 @@ public class CRPropBox : MonoBehaviour {
         {
             // disable the collider
             this.gameObject.GetComponent<BoxCollider>().enabled = false;
-            if (PropBoxID >= CRPropBoxID.PropBoxGold1)
+            if (PropBoxID >= CRPropBoxID.PropChestBoxID1)
             {
                 this.transform.Find("BeginLooking").GetComponent<MeshRenderer>().enabled = false;
             }

@@ -37,7 +37,7 @@ public class CRSpwan : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (CRGame.mInstance.m_Gamestate == CRGameState.PLAYING)
+        if (CRGame.mInstance.m_Gamestate == CRGameState.InGame)
         {
 
         }

@@ -86,7 +86,7 @@ public class CRSpwanProp : MonoBehaviour {
 	void Update () {
 		
 		//spwan props in the game world, for example - medicine bottle.
-		if(CRMultiplayerManager.mInstance.myPlayerInfo.mServerOrClient == E_GAME_SERVER_OR_GAME_CLIENT.E_GAME_SERVER) {
+		if(CRMultiplayerManager.mInstance.myPlayerInfo.mServerOrClient == CRServerOrClient.Server) {
 			if(!bGenProp && (CRMultiplayerManager.mInstance.mGameRoundTimeRest - 15.0f) > 0f) {
 				bGenProp = true;
 				Vector3 pos = getRandomPropPosition();

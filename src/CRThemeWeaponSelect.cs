@@ -3,7 +3,7 @@ public class CRThemeWeaponSelect : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        if (GrowthManagerKit.GetCurTheme() == CRThemeType.ThemeOriginal)
+        if (GrowthManagerKit.GetCurTheme() == CRThemeType.ThemeNormal)
         {
             transform.Find("LookObject/Main Camera/Weapon Camera/WeaponManager/Bow/handother1/handright1/bowChristmas").gameObject.renderer.enabled = false;
             transform.Find("LookObject/Main Camera/Weapon Camera/WeaponManager/Club/handother1/handright1/mugunChristmas").gameObject.renderer.enabled = false;

@@ -26,7 +26,7 @@ public class NetPlayerController : MonoBehaviour {
 	
 	public void SetPosition(Vector3 pos)
 	{
-		if (CNRMultiplayerManager.mInstance.multiplayerMode == MultiplayerMode.None)
+		if (!System.Enum.IsDefined(typeof(MultiMode), CNRMultiplayerManager.mInstance.multiplayerMode))
 		{
 			if (mCurStatus == PlayerStatus.dead)
 			{

@@ -1,0 +1,202 @@
+// The player: the host's part. Loads the first scene, fills every scene from DIR/<Scene>.txt,
+// runs typed commands (see ../shared/DESIGN.md) and ticks frames; the game's log goes to the console.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Player
+{
+	public static string ScenesDir;
+
+	public static void Main(string[] args)
+	{
+		int i = 0;
+		if (args.Length > 1 && args[0] == "--scenes") { ScenesDir = args[1]; i = 2; }
+		Start(i < args.Length ? args[i] : "LoadingToMenu");
+		string line;
+		while ((line = Console.ReadLine()) != null) Run(line);
+	}
+
+	public static void Start(string firstScene)
+	{
+		EngineHost.SceneLoading = scene =>
+		{
+			string file = ScenesDir == null ? null : Path.Combine(ScenesDir, scene + ".txt");
+			if (file != null && File.Exists(file)) foreach (string l in File.ReadAllLines(file)) Run(l);
+		};
+		EngineHost.LoadScene(firstScene);
+	}
+
+	public static void Run(string line)
+	{
+		string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0 || w[0].StartsWith("#")) return;
+		try
+		{
+			switch (w[0])
+			{
+				case "new":
+					GameObject go = Make(w[1]);
+					foreach (string t in w.Skip(2)) go.AddComponent(TypeOf(t));
+					break;
+				case "set": { var m = Member(w[1], w[2]); m.Set(Conv(Rest(line, 3), m.Type)); break; }
+				case "get": { var m = Member(w[1], w[2]); Console.WriteLine(w[1] + " " + w[2] + " = " + Text(m.Get())); break; }
+				case "prefab": EngineHost.MakePrefab(Find(w[1])); break;
+				case "click":
+					GameObject b = Find(w[1]);
+					UIImageButton ib = b.GetComponent<UIImageButton>();
+					if (!b.activeInHierarchy || (ib != null && !ib.isEnabled)) Console.WriteLine("not clickable: " + w[1]);
+					else b.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+					break;
+				case "send":
+					if (w.Length > 3) Find(w[1]).SendMessage(w[2], Rest(line, 3), SendMessageOptions.DontRequireReceiver);
+					else Find(w[1]).SendMessage(w[2], SendMessageOptions.DontRequireReceiver);
+					break;
+				case "call":
+					int dot = w[1].LastIndexOf('.');
+					MethodInfo mi = TypeOf(w[1].Substring(0, dot)).GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
+						.Where(x => x.Name == w[1].Substring(dot + 1) && x.GetParameters().Length <= w.Length - 2 && (x.GetParameters().Length > 0 || w.Length == 2))
+						.OrderByDescending(x => x.GetParameters().Length).First();
+					ParameterInfo[] ps = mi.GetParameters();
+					object r = mi.Invoke(null, ps.Select((p, k) => Conv(k == ps.Length - 1 ? Rest(line, k + 2) : w[k + 2], p.ParameterType)).ToArray());
+					if (mi.ReturnType != typeof(void)) Console.WriteLine(w[1] + " = " + Text(r));
+					break;
+				case "tick": EngineHost.Tick(w.Length > 1 ? int.Parse(w[1]) : 1); break;
+				case "wait": EngineHost.Wait(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
+				case "show":
+					foreach (GameObject root in w.Length > 1 ? new[] { Find(w[1]) } : Roots()) Show(root.transform, "");
+					break;
+				case "prefs": Console.Write(File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"))); break;
+				default: Console.WriteLine("unknown command: " + w[0]); break;
+			}
+		}
+		catch (Exception e)
+		{
+			Console.WriteLine("error: " + line.Trim() + ": " + (e is TargetInvocationException ? e.InnerException : e).Message);
+		}
+	}
+
+	static string Rest(string line, int words)
+	{
+		string s = line.Trim();
+		for (int k = 0; k < words; k++) s = s.Substring(s.IndexOfAny(new[] { ' ', '\t' })).TrimStart();
+		return s;
+	}
+
+	static IEnumerable<GameObject> Roots()
+	{
+		return Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(g => g.transform.parent == null).OrderBy(g => g.name);
+	}
+
+	public static GameObject Find(string path)
+	{
+		GameObject go = TryFind(path);
+		if (go == null) throw new Exception("no object " + path);
+		return go;
+	}
+
+	static GameObject TryFind(string path)
+	{
+		string[] parts = path.Split('/');
+		foreach (GameObject root in Roots().Where(g => g.name == parts[0]))
+		{
+			Transform t = parts.Length == 1 ? root.transform : root.transform.Find(string.Join("/", parts.Skip(1)));
+			if (t != null) return t.gameObject;
+		}
+		return null;
+	}
+
+	static GameObject Make(string path)
+	{
+		GameObject go = TryFind(path);
+		if (go != null) return go;
+		int slash = path.LastIndexOf('/');
+		go = new GameObject(path.Substring(slash + 1));
+		if (slash > 0) go.transform.parent = Make(path.Substring(0, slash)).transform;
+		return go;
+	}
+
+	public static Type TypeOf(string name)
+	{
+		Type t = new[] { typeof(Player).Assembly, typeof(GameObject).Assembly, typeof(UILabel).Assembly }
+			.SelectMany(a => a.GetTypes()).FirstOrDefault(x => x.FullName.Replace('+', '.') == name || x.Name == name);
+		if (t == null) throw new Exception("no type " + name);
+		return t;
+	}
+
+	class Slot { public Type Type; public Func<object> Get; public Action<object> Set; }
+
+	static Slot Member(string path, string typeDotMember)
+	{
+		int dot = typeDotMember.LastIndexOf('.');
+		Type type = TypeOf(typeDotMember.Substring(0, dot));
+		string name = typeDotMember.Substring(dot + 1);
+		object owner = type == typeof(GameObject) ? Find(path) : (object)Find(path).GetComponent(type);
+		if (owner == null) throw new Exception(path + " has no " + type.Name);
+		const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+		for (Type t = type; t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, all);
+			if (f != null) return new Slot { Type = f.FieldType, Get = () => f.GetValue(owner), Set = v => f.SetValue(owner, v) };
+			PropertyInfo p = t.GetProperty(name, all);
+			if (p != null) return new Slot { Type = p.PropertyType, Get = () => p.GetValue(owner), Set = v => p.SetValue(owner, v) };
+		}
+		throw new Exception(type.Name + " has no " + name);
+	}
+
+	static object Conv(string v, Type t)
+	{
+		if (v.StartsWith("@"))
+		{
+			string[] pc = v.Substring(1).Split(':');
+			GameObject go = Find(pc[0]);
+			if (pc.Length > 1) return go.GetComponent(TypeOf(pc[1]));
+			return t == typeof(GameObject) || t == typeof(object) || t == typeof(UnityEngine.Object) ? go : (object)go.GetComponent(t);
+		}
+		if (v.StartsWith("[") && v.EndsWith("]"))
+		{
+			string[] items = v.Substring(1, v.Length - 2).Split(',').Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
+			if (t == typeof(Vector3)) return new Vector3(F(items[0]), F(items[1]), F(items[2]));
+			if (t == typeof(Vector2)) return new Vector2(F(items[0]), F(items[1]));
+			if (t == typeof(Color)) return new Color(F(items[0]), F(items[1]), F(items[2]), items.Length > 3 ? F(items[3]) : 1f);
+			Type e = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+			Array a = Array.CreateInstance(e, items.Length);
+			for (int k = 0; k < items.Length; k++) a.SetValue(Conv(items[k], e), k);
+			if (t.IsArray) return a;
+			IList list = (IList)Activator.CreateInstance(t);
+			foreach (object o in a) list.Add(o);
+			return list;
+		}
+		if (t.IsEnum) return Enum.Parse(t, v);
+		if (t == typeof(string) || t == typeof(object)) return v;
+		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
+	}
+
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	static string Text(object o)
+	{
+		if (o is IEnumerable && !(o is string)) return "[" + string.Join(", ", ((IEnumerable)o).Cast<object>().Select(Text)) + "]";
+		if (o is float) return ((float)o).ToString(CultureInfo.InvariantCulture);
+		return o is UnityEngine.Object && (UnityEngine.Object)o == null ? "null" : o == null ? "null" : o.ToString();
+	}
+
+	static void Show(Transform t, string indent)
+	{
+		GameObject go = t.gameObject;
+		string s = indent + go.name + (go.activeSelf ? "" : " (inactive)");
+		UILabel label = go.GetComponent<UILabel>();
+		if (label != null) s += " label=\"" + label.text + "\"";
+		UISprite sprite = go.GetComponent<UISprite>();
+		if (sprite != null) s += " sprite=" + sprite.spriteName;
+		UIPanel panel = go.GetComponent<UIPanel>();
+		if (panel != null) s += panel.enabled && go.activeInHierarchy && panel.alpha > 0f ? " panel:visible" : " panel:hidden";
+		Console.WriteLine(s);
+		foreach (Transform c in t) Show(c, indent + "  ");
+	}
+}

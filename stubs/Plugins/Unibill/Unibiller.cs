@@ -1,0 +1,82 @@
+// Stand-in for the Unibill billing plug-in: the inventory comes from Resources/UnibillInventory.txt
+// (id,name,description,price per line); billing answers unpaid: each purchase fails a frame later unless
+// a test replaces Store.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public static class Unibiller
+{
+	public const string Unpaid = "Billing is not available (unpaid)";
+	// Decides a purchase: null for success, else the failure reason. Only tests replace it.
+	public static Func<PurchasableItem, string> Store = item => Unpaid;
+	public static event Action<bool> onBillerReady;
+	public static event Action<PurchasableItem> onPurchaseComplete;
+	public static event Action<PurchasableItem, string> onPurchaseFailed;
+	public static readonly List<PurchasableItem> Requested = new List<PurchasableItem>();
+	static readonly Dictionary<string, int> purchases = new Dictionary<string, int>();
+	static PurchasableItem[] items;
+
+	public static void Initialise()
+	{
+		var list = new List<PurchasableItem>();
+		TextAsset text = Resources.Load("UnibillInventory") as TextAsset;
+		foreach (string line in text.text.Split('\n'))
+		{
+			string[] f = line.Trim().Split(',');
+			if (f.Length < 4) continue;
+			list.Add(new PurchasableItem(f[0], f[1], string.Join(",", f, 2, f.Length - 3), f[f.Length - 1]));
+		}
+		items = list.ToArray();
+		onBillerReady?.Invoke(true);
+	}
+
+	public static PurchasableItem[] AllPurchasableItems { get { if (items == null) Initialise(); return items; } }
+
+	public static PurchasableItem GetPurchasableItemById(string id) { return AllPurchasableItems.FirstOrDefault(i => i.Id == id); }
+
+	public static int GetPurchaseCount(PurchasableItem item) { return purchases.TryGetValue(item.Id, out int n) ? n : 0; }
+
+	public static void initiatePurchase(string id, string payload = "") { initiatePurchase(GetPurchasableItemById(id), payload); }
+
+	public static void initiatePurchase(PurchasableItem item, string payload = "")
+	{
+		Requested.Add(item);
+		UnibillerRunner.Later(() =>
+		{
+			string error = item == null ? "Unknown item" : Store(item);
+			if (error != null) { onPurchaseFailed?.Invoke(item, error); return; }
+			purchases[item.Id] = GetPurchaseCount(item) + 1;
+			onPurchaseComplete?.Invoke(item);
+		});
+	}
+
+	// For tests: unpaid again, nothing bought or asked.
+	public static void Reset() { Store = item => Unpaid; purchases.Clear(); Requested.Clear(); items = null; }
+}
+
+// Runs the answers a frame after the request.
+class UnibillerRunner : MonoBehaviour
+{
+	static readonly List<Action> pending = new List<Action>();
+	static UnibillerRunner instance;
+
+	public static void Later(Action a)
+	{
+		pending.Add(a);
+		if (instance == null)
+		{
+			GameObject go = new GameObject("UnibillerRunner");
+			instance = go.AddComponent<UnibillerRunner>();
+			DontDestroyOnLoad(go);
+		}
+	}
+
+	void Update()
+	{
+		Action[] now = pending.ToArray();
+		pending.Clear();
+		foreach (Action a in now) a();
+	}
+}

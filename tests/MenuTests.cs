@@ -1,0 +1,57 @@
+// Jobs A1-A3: start, terms on first use, rating and recommend popups.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+	[Fact]
+	public void StartShowsATipThenLoadsTheMainMenuAfterTwoSeconds()
+	{
+		Player.Start("LoadingToMenu");
+		Run("tick");
+		Assert.Contains(Label("UIRoot/TipLabel"), File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "Tips.txt")));
+		Run("wait 1.8");
+		Assert.Equal("LoadingToMenu", Application.loadedLevelName);
+		Run("wait 0.3");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TermsShowOnFirstUseOnlyUntilAcceptedAndAgreementReopensThem()
+	{
+		Player.Start("MainMenu");
+		Run("tick");
+		Assert.True(Obj("UIRoot/TermsPopPanel").activeSelf);
+		Assert.False(Obj("UIRoot/MainMenuPanel").activeSelf);
+		Run("click UIRoot/TermsPopPanel/AcceptBtn");
+		Assert.False(Obj("UIRoot/TermsPopPanel").activeSelf);
+		Assert.True(Obj("UIRoot/MainMenuPanel").activeSelf);
+		EngineHost.Reset();
+		Player.Start("MainMenu");
+		Run("tick");
+		Assert.False(Obj("UIRoot/TermsPopPanel").activeSelf);
+		Run("click UIRoot/MainMenuPanel/AgreementBtn");
+		Assert.True(Obj("UIRoot/TermsPopPanel").activeSelf);
+		Assert.Equal("OK", Label("UIRoot/TermsPopPanel/AcceptBtn/AcceptLabel"));
+	}
+
+	[Fact]
+	public void RatingAndRecommendButtonsSwapPanelsRecordAndOpenTheStore()
+	{
+		Player.Start("MainMenu");
+		Run("tick\nclick UIRoot/TermsPopPanel/AcceptBtn\nset UIRoot/RatingPopPanel GameObject.active true");
+		Run("click UIRoot/RatingPopPanel/RemindLaterBtn");
+		Assert.False(Obj("UIRoot/RatingPopPanel").activeSelf);
+		Assert.False(UserDataController.HasRatedInAppstore());
+		Run("set UIRoot/RatingPopPanel GameObject.active true\nclick UIRoot/RatingPopPanel/RatingNowBtn");
+		Assert.True(UserDataController.HasRatedInAppstore());
+		Assert.True(Obj("UIRoot/MainMenuPanel").activeSelf);
+		Assert.Contains("https://itunes.apple.com/app/id100000001?mt=8", EngineHost.OpenedUrls);
+		Run("set UIRoot/RecommendPopPanel GameObject.active true\nclick UIRoot/RecommendPopPanel/DownloadBtn");
+		Assert.False(Obj("UIRoot/RecommendPopPanel").activeSelf);
+		Assert.Contains("https://itunes.apple.com/app/id100000002?mt=8", EngineHost.OpenedUrls);
+		Assert.Equal(1, PlayerPrefs.GetInt("HasDownloadedRecommend", 0));
+	}
+}
