@@ -172,6 +172,7 @@ public static class Player
 			foreach (object o in a) list.Add(o);
 			return list;
 		}
+		if (typeof(Texture).IsAssignableFrom(t)) return new Texture2D(1, 1) { name = v };
 		if (t.IsEnum) return Enum.Parse(t, v);
 		if (t == typeof(string) || t == typeof(object)) return v;
 		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);

@@ -79,7 +79,6 @@ public class CNRConnectMenu : MonoBehaviour {
 		if (joiningRoom == null) return;
 		string map = MapOfRoom(joiningRoom);
 		joiningRoom = null;
-		MultiplayerSelectDirector.mSelectedType = MultiplayerSelectSceneType.Worldwide;
 		if (MultiplayerSelectDirector.mInstance != null)
 			MultiplayerSelectDirector.mInstance.LoadMap(map);
 		else

@@ -3,7 +3,7 @@
  * creation (map, max players, round time). MapSelectButtonEvent reaches it through mInstance.
  * An online room is named "<saved room name>_<map>", so whoever joins it knows which map to load
  * (room names typed by the player have their '_' removed).
- * mSelectedType tells the next scene whether it was entered by local Wi-Fi or online.
+ * Local maps are FreeRunN, online maps FreeRunN_1: each map scene's managers are set to its mode.
  */
 using UnityEngine;
 
@@ -15,7 +15,6 @@ public class MultiplayerSelectDirector : MonoBehaviour {
 	public const int ROUND_MINUTES_STEP = 5;
 
 	public static MultiplayerSelectDirector mInstance;
-	public static MultiplayerSelectSceneType mSelectedType = MultiplayerSelectSceneType.Local;
 
 	public string[] lwfMaps = {"FreeRun3", "FreeRun4", "FreeRun5", "FreeRun6", "FreeRun7", "FreeRun8", "FreeRun9", "FreeRun10"};
 	public string[] wwMaps = {"FreeRun3_1", "FreeRun4_1", "FreeRun5_1", "FreeRun6_1", "FreeRun7_1", "FreeRun8_1", "FreeRun9_1", "FreeRun10_1"};
@@ -102,7 +101,6 @@ public class MultiplayerSelectDirector : MonoBehaviour {
 	public void WWMaxTimeSub () { wwRoundMinutes = Mathf.Max(wwRoundMinutes - ROUND_MINUTES_STEP, MIN_ROUND_MINUTES); UpdateLabels(); }
 
 	public void LWFStart () {
-		mSelectedType = MultiplayerSelectSceneType.Local;
 		LoadMap(lwfMaps[lwfMapIndex]);
 	}
 
@@ -120,7 +118,6 @@ public class MultiplayerSelectDirector : MonoBehaviour {
 
 	void OnJoinedRoom () {
 		if (creatingMap == null) return;
-		mSelectedType = MultiplayerSelectSceneType.Worldwide;
 		string map = creatingMap;
 		creatingMap = null;
 		LoadMap(map);
