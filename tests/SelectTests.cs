@@ -46,7 +46,7 @@ public class SelectTests : GameTest
 		Run("click " + S + "ChoicePanel/LocalBtn\nclick " + S + "LocalPanel/PreBtn");
 		Assert.Equal("FreeRun10", Label(S + "LocalPanel/MapLabel"));
 		Run("click " + S + "LocalPanel/NextBtn\nclick " + S + "LocalPanel/NextBtn\nclick " + S + "LocalPanel/StartBtn");
-		Player.ScenesDir = null;
+		Player.ScenesDir = null;	// the map's own scene file is not run: only what shows the manager is made here
 		Run("tick");
 		Assert.Equal("FreeRun4", Application.loadedLevelName);
 		Run(@"new ExampleCharacter PlayerLogic
