@@ -172,6 +172,9 @@ public static class Player
 			foreach (object o in a) list.Add(o);
 			return list;
 		}
+		// A text for an asset (clip, material, texture...): a blank placeholder of that name, as missing art is.
+		if (typeof(UnityEngine.Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject))
+		{ var asset = (UnityEngine.Object)Activator.CreateInstance(t); asset.name = v; return asset; }
 		if (t.IsEnum) return Enum.Parse(t, v);
 		if (t == typeof(string) || t == typeof(object)) return v;
 		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);

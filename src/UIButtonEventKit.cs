@@ -389,7 +389,7 @@ public class UIButtonEventKit : MonoBehaviour
                 break;
             case ButtonName.GotoHall:
                 {
-                    Application.LoadLevel("MultiPlayerSelect");
+                    Application.LoadLevel("MultiplayerSelect");
                 }
                 break;
             case ButtonName.PushChatText:
