@@ -54,7 +54,7 @@ public static class Player
 					else b.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 					break;
 				case "send":
-					if (w.Length > 3) Find(w[1]).SendMessage(w[2], Rest(line, 3), SendMessageOptions.DontRequireReceiver);
+					if (w.Length > 3) Find(w[1]).SendMessage(w[2], Arg(Rest(line, 3)), SendMessageOptions.DontRequireReceiver);
 					else Find(w[1]).SendMessage(w[2], SendMessageOptions.DontRequireReceiver);
 					break;
 				case "call":
@@ -87,6 +87,9 @@ public static class Player
 		for (int k = 0; k < words; k++) s = s.Substring(s.IndexOfAny(new[] { ' ', '\t' })).TrimStart();
 		return s;
 	}
+
+	// A message argument is text, or a whole number when written int:N (e.g. a hit's damage).
+	static object Arg(string v) { return v.StartsWith("int:") ? (object)int.Parse(v.Substring(4)) : v; }
 
 	static IEnumerable<GameObject> Roots()
 	{

@@ -25,7 +25,7 @@ public class LobbyDataReader : Photon.MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		if (mData == DataName.PlayerList || mData == DataName.PlayerListInGame)
+		if (mData == DataName.PlayerList || mData == DataName.PlayerListInGame || mData == DataName.WWPlayerList)
 		{
 			for (int i=0; i<mPlayersStatus.Length; i++) 
 			{
@@ -184,9 +184,9 @@ public class LobbyDataReader : Photon.MonoBehaviour {
 						mPlayersStatus[copNum].text = CNRMultiplayerManager.mInstance.otherPlayersInfoList[i].mNickName
 						+ " : Kill-" + CNRMultiplayerManager.mInstance.otherPlayersInfoList[i].mKillNum + " | Dead-" + CNRMultiplayerManager.mInstance.otherPlayersInfoList[i].mDeadNum;
 						copNum++;
-						if (copNum > 19)
+						if (copNum > 9)
 						{
-							copNum = 19;
+							copNum = 9;
 						}
 					}
 					else if (team == TeamType.Robber)
@@ -250,9 +250,9 @@ public class LobbyDataReader : Photon.MonoBehaviour {
 						mPlayersStatus[ConnectedcopNum].text = CNRMultiplayerManager.mInstance.otherPlayersInfoList[i].mNickName
 						+ " : Kill-" + CNRMultiplayerManager.mInstance.otherPlayersInfoList[i].mKillNum + " | Dead-" + CNRMultiplayerManager.mInstance.otherPlayersInfoList[i].mDeadNum;
 						ConnectedcopNum++;
-						if (ConnectedcopNum > 19)
+						if (ConnectedcopNum > 9)
 						{
-							ConnectedcopNum = 19;
+							ConnectedcopNum = 9;
 						}
 					}
 					else if (team == TeamType.Robber)
