@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Player
@@ -34,7 +35,7 @@ public static class Player
 
 	public static void Run(string line)
 	{
-		string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		string[] w = Words(line).Select(m => m.Value.Trim('"')).ToArray(); // "a b" keeps a name with spaces whole
 		if (w.Length == 0 || w[0].StartsWith("#")) return;
 		try
 		{
@@ -81,11 +82,11 @@ public static class Player
 		}
 	}
 
+	static MatchCollection Words(string line) { return Regex.Matches(line.Trim(), "\"[^\"]*\"|\\S+"); }
+
 	static string Rest(string line, int words)
 	{
-		string s = line.Trim();
-		for (int k = 0; k < words; k++) s = s.Substring(s.IndexOfAny(new[] { ' ', '\t' })).TrimStart();
-		return s;
+		return line.Trim().Substring(Words(line)[words].Index);
 	}
 
 	static IEnumerable<GameObject> Roots()
@@ -173,6 +174,8 @@ public static class Player
 			return list;
 		}
 		if (t.IsEnum) return Enum.Parse(t, v);
+		if (t.IsSubclassOf(typeof(UnityEngine.Object)) && !t.IsSubclassOf(typeof(Component)) && t != typeof(GameObject))
+		{ var asset = (UnityEngine.Object)Activator.CreateInstance(t); asset.name = v; return asset; } // a blank asset (material, clip, texture) by name
 		if (t == typeof(string) || t == typeof(object)) return v;
 		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
 	}
