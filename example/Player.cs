@@ -181,8 +181,6 @@ public static class Player
 		if (typeof(UnityEngine.Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject))
 		{ var asset = (UnityEngine.Object)Activator.CreateInstance(t); asset.name = v; return asset; }
 		if (t.IsEnum) return Enum.Parse(t, v);
-		if (t.IsSubclassOf(typeof(UnityEngine.Object)) && !t.IsSubclassOf(typeof(Component)) && t != typeof(GameObject))
-		{ var asset = (UnityEngine.Object)Activator.CreateInstance(t); asset.name = v; return asset; } // a blank asset (material, clip, texture) by name
 		if (t == typeof(string) || t == typeof(object)) return v;
 		return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
 	}

@@ -136,7 +136,7 @@ public class MultiplayerShooterTests : GameTest
 		PlayLocalAsRobber();
 		Peer("p2", 1, 5, "Bob");
 		Run("tick\nsend Cop(Clone) OnDamaged int:25");
-		Assert.Contains(GameKitBinding.Sent, s => s.to != null && s.to.SequenceEqual(new[] { "p2" }) && s.obj == "ExampleCharacter" && s.method == "PlayerDamageStrOnline" && s.data == "local-peer@25");
+		Assert.Contains(GameKitBinding.Sent, s => s.to != null && s.to.SequenceEqual(new[] { "p2" }) && s.obj == "ExampleCharacter" && s.method == "PlayerDamageStrOnline" && s.data == GameKitBinding.LocalPeerId + "@25");
 		GameKitBinding.HostReceive("p2", "ExampleCharacter", "PlayerDamageStrOnline", "p2@30");
 		Assert.Equal(70, PlayerLogic.mInstance.blood);
 		GameKitBinding.HostReceive("p2", "ExampleCharacter", "PlayerDamageStrOnline", "p2@80");
