@@ -22,8 +22,8 @@ public class enemyLogic : MonoBehaviour {
 	public float moveSpeed = 3.0f;
 	
 	GameObject theTarget = null;
-	//最近一次伤害的来源 bot，玩家的伤害没有来源
-	GameObject lastAttacker = null;
+	//最近一次伤害来自 bot 的子弹（其后 BulletEnemy 调 setAnotherTarget，射手可能已被销毁），玩家的伤害没有来源
+	bool hitByBot = false;
 	float nextFireTime = 0;
 	int shootWallNum = 0;
 	bool isDead = false;
@@ -148,7 +148,7 @@ public class enemyLogic : MonoBehaviour {
 	
 	public void ReceiveDamage(int damage)
 	{
-		lastAttacker = null;
+		hitByBot = false;
 		blood -= damage;
 	}
 	
@@ -158,9 +158,10 @@ public class enemyLogic : MonoBehaviour {
 	/// </summary>
 	public void setAnotherTarget(GameObject go)
 	{
+		hitByBot = true;
+		
 		if(go != null && go != gameObject && go.tag != gameObject.tag)
 		{
-			lastAttacker = go;
 			theTarget = go;
 		}
 		else
@@ -206,7 +207,7 @@ public class enemyLogic : MonoBehaviour {
 					Game.mInstance.WeKillEnemyNumInTeamMode++;
 				}
 				
-				if(lastAttacker == null)
+				if(!hitByBot)
 				{
 					Game.mInstance.IKillEnemyNum++;
 				}
