@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Player
@@ -34,7 +35,7 @@ public static class Player
 
 	public static void Run(string line)
 	{
-		string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		string[] w = Word.Matches(line).Select(m => m.Value.Trim('"')).ToArray();
 		if (w.Length == 0 || w[0].StartsWith("#")) return;
 		try
 		{
@@ -81,11 +82,13 @@ public static class Player
 		}
 	}
 
+	// Words are split at spaces; "a path with spaces" is one word.
+	static readonly Regex Word = new Regex("\"[^\"]*\"|\\S+");
+
 	static string Rest(string line, int words)
 	{
-		string s = line.Trim();
-		for (int k = 0; k < words; k++) s = s.Substring(s.IndexOfAny(new[] { ' ', '\t' })).TrimStart();
-		return s;
+		string s = line.Substring(Word.Matches(line)[words].Index).Trim();
+		return s.Length > 1 && s[0] == '"' && s.IndexOf('"', 1) == s.Length - 1 ? s.Substring(1, s.Length - 2) : s;
 	}
 
 	static IEnumerable<GameObject> Roots()
@@ -134,9 +137,11 @@ public static class Player
 	static Slot Member(string path, string typeDotMember)
 	{
 		int dot = typeDotMember.LastIndexOf('.');
-		Type type = TypeOf(typeDotMember.Substring(0, dot));
 		string name = typeDotMember.Substring(dot + 1);
-		object owner = type == typeof(GameObject) ? Find(path) : (object)Find(path).GetComponent(type);
+		Type type = dot > typeDotMember.IndexOf('.') && !typeDotMember.StartsWith("UnityEngine.") ? null : TypeOf(typeDotMember.Substring(0, dot));
+		// Type.field.member: a member of the object a field holds
+		object owner = type == null ? Member(path, typeDotMember.Substring(0, dot)).Get() : type == typeof(GameObject) ? Find(path) : (object)Find(path).GetComponent(type);
+		type = type ?? owner.GetType();
 		if (owner == null) throw new Exception(path + " has no " + type.Name);
 		const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 		for (Type t = type; t != null; t = t.BaseType)
@@ -171,6 +176,12 @@ public static class Player
 			IList list = (IList)Activator.CreateInstance(t);
 			foreach (object o in a) list.Add(o);
 			return list;
+		}
+		if (t.IsSubclassOf(typeof(UnityEngine.Object)) && !t.IsSubclassOf(typeof(Component)) && t != typeof(GameObject))
+		{ // missing art: a blank placeholder asset of that name
+			var asset = (UnityEngine.Object)(t == typeof(Texture2D) ? new Texture2D(8, 8) : Activator.CreateInstance(t));
+			asset.name = v;
+			return asset;
 		}
 		if (t.IsEnum) return Enum.Parse(t, v);
 		if (t == typeof(string) || t == typeof(object)) return v;

@@ -84,6 +84,10 @@ namespace UnityEngine
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 }) if (req != null && g.GetComponent(req) == null) AddComponent(g, req);
             var c = (Component)Activator.CreateInstance(type, true);
+            // As Unity's serializer does, a public field of a game's [Serializable] class is never null.
+            foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (f.GetValue(c) == null && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && f.FieldType.Assembly != typeof(object).Assembly
+                    && !typeof(Object).IsAssignableFrom(f.FieldType) && f.FieldType.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(f.FieldType));
             c.go = g;
             g.comps.Add(c);
             if (c is MonoBehaviour mb)
