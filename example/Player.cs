@@ -35,7 +35,7 @@ public static class Player
 
 	public static void Run(string line)
 	{
-		string[] w = Words(line).Select(m => m.Value.Trim('"')).ToArray(); // "a b" keeps a name with spaces whole
+		string[] w = Word.Matches(line).Select(m => m.Value.Trim('"')).ToArray();
 		if (w.Length == 0 || w[0].StartsWith("#")) return;
 		try
 		{
@@ -82,11 +82,13 @@ public static class Player
 		}
 	}
 
-	static MatchCollection Words(string line) { return Regex.Matches(line.Trim(), "\"[^\"]*\"|\\S+"); }
+	// Words are split at spaces; "a path with spaces" is one word.
+	static readonly Regex Word = new Regex("\"[^\"]*\"|\\S+");
 
 	static string Rest(string line, int words)
 	{
-		return line.Trim().Substring(Words(line)[words].Index);
+		string s = line.Substring(Word.Matches(line)[words].Index).Trim();
+		return s.Length > 1 && s[0] == '"' && s.IndexOf('"', 1) == s.Length - 1 ? s.Substring(1, s.Length - 2) : s;
 	}
 
 	// A message argument is text, or a whole number when written int:N (e.g. a hit's damage).
@@ -138,9 +140,11 @@ public static class Player
 	static Slot Member(string path, string typeDotMember)
 	{
 		int dot = typeDotMember.LastIndexOf('.');
-		Type type = TypeOf(typeDotMember.Substring(0, dot));
 		string name = typeDotMember.Substring(dot + 1);
-		object owner = type == typeof(GameObject) ? Find(path) : (object)Find(path).GetComponent(type);
+		Type type = dot > typeDotMember.IndexOf('.') && !typeDotMember.StartsWith("UnityEngine.") ? null : TypeOf(typeDotMember.Substring(0, dot));
+		// Type.field.member: a member of the object a field holds
+		object owner = type == null ? Member(path, typeDotMember.Substring(0, dot)).Get() : type == typeof(GameObject) ? Find(path) : (object)Find(path).GetComponent(type);
+		type = type ?? owner.GetType();
 		if (owner == null) throw new Exception(path + " has no " + type.Name);
 		const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 		for (Type t = type; t != null; t = t.BaseType)
@@ -177,7 +181,7 @@ public static class Player
 			return list;
 		}
 		// A text for an asset (clip, material, texture...): a blank placeholder of that name, as missing art is.
-		if (typeof(Texture).IsAssignableFrom(t)) return new Texture2D(1, 1) { name = v };
+		if (typeof(Texture).IsAssignableFrom(t)) return new Texture2D(8, 8) { name = v };
 		if (typeof(UnityEngine.Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject))
 		{ var asset = (UnityEngine.Object)Activator.CreateInstance(t); asset.name = v; return asset; }
 		if (t.IsEnum) return Enum.Parse(t, v);

@@ -111,7 +111,7 @@ public class CRPlayTests : GameTest
 	[Fact]
 	public void TheChosenThemeShowsItsWeaponsAndTheSkinDressesTheHand()
 	{
-		GrowthManagerKit.UnlockTheme(CRThemeType.ThemeChristmas);
+		PlayerPrefs.SetInt("ThemeUnlocked_" + CRThemeType.ThemeChristmas, 1);
 		GrowthManagerKit.SetCurTheme(CRThemeType.ThemeChristmas);
 		GrowthManagerKit.AddCoins(1000);
 		GrowthManagerKit.EnableSkinByName("Skin_3");
