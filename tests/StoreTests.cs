@@ -138,7 +138,7 @@ public class StoreTests : GameTest
 	public void WeaponUpgradeAsksToVerifyChargesAndRaisesTheLevelOrShowsTips()
 	{
 		const string W = "UIRoot/Panel(Weapons)/";
-		Player.Start("WeaponUpgrade");
+		Player.Start("MainMenu");
 		Run("tick");
 		Assert.Equal(("AK47", "4000", "Logo_AK"), (Label(W + "AKEntry/Name"), Label(W + "AKEntry/Price"), Obj(W + "AKEntry/Logo").GetComponent<UISprite>().spriteName));
 		Run($"click {W}Upgrade_Rifle");
