@@ -123,9 +123,10 @@ public static class GrowthManagerKit
 		return UserDataController.GetMyNickName();
 	}
 
+	// An empty name is not saved, so an emptied name field gets the saved name back.
 	public static void SetMyNickName(string name)
 	{
-		PlayerPrefs.SetString(UserDataController.NICKNAME_KEY, name);
+		if (name != string.Empty) PlayerPrefs.SetString(UserDataController.NICKNAME_KEY, name);
 	}
 
 	public static string GetMyRoomName()

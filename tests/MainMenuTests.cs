@@ -51,7 +51,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void NickAndRoomNameFieldsDropUnderscoresSaveTheNameAndAnEmptyRoomNameComesBack()
+	public void NickAndRoomNameFieldsDropUnderscoresSaveTheNameAndAnEmptiedNameComesBack()
 	{
 		StartMenu();
 		Assert.Equal("New Player", Label("UIRoot/MainMenuPanel/NickNameInput/Label"));
@@ -59,8 +59,9 @@ public class MainMenuTests : GameTest
 		Assert.Equal("CopBob", Label("UIRoot/MainMenuPanel/NickNameInput/Label"));
 		Assert.Equal("CopBob", PlayerPrefs.GetString("LocalMultiplayerNickName"));
 		Assert.Equal("MyRoom", UserDataController.GetMyRoomName());
-		Run("set UIRoot/MainMenuPanel/RoomNameInput/Label UILabel.text _\ntick");
+		Run("set UIRoot/MainMenuPanel/RoomNameInput/Label UILabel.text _\nset UIRoot/MainMenuPanel/NickNameInput/Label UILabel.text _\ntick");
 		Assert.Equal("MyRoom", Label("UIRoot/MainMenuPanel/RoomNameInput/Label"));
+		Assert.Equal("CopBob", Label("UIRoot/MainMenuPanel/NickNameInput/Label"));
 		StartMenu();
 		Assert.Equal("CopBob", Label("UIRoot/MainMenuPanel/NickNameInput/Label"));
 		Assert.Equal("MyRoom", Label("UIRoot/MainMenuPanel/RoomNameInput/Label"));
