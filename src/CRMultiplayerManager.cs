@@ -1116,7 +1116,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
     public void TransOnlineMessageToObject(string[] peerIds, string gameObjectStr, string method, string param,
         bool reliably)
     {
-        if (peerIds[0] == myPlayerInfo.mId)
+        if (Array.IndexOf(peerIds, myPlayerInfo.mId) >= 0)
         {
             GameObject.Find(gameObjectStr).SendMessage(method, param, SendMessageOptions.DontRequireReceiver);
         }
@@ -1136,7 +1136,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
 
     public void SetRoomJoinableStatus(bool isOpen)
     {
-        PhotonNetwork.room.open = isOpen;
+        if (multiplayerMode == CRMultiMode.PhotonCloudOnline) PhotonNetwork.room.open = isOpen;
     }
 
     public void GameCheckAllIsGameEnd()
@@ -1168,6 +1168,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
     private void Update()
     {
         TimeOutCheckLoop();
+        if (multiplayerMode == CRMultiMode.PhotonCloudOnline) isPhotonConnected = PhotonNetwork.connected;
 
         if (myPlayerInfo.mConnnectStatus == CRConnectStatus.WaitForOtherPlayers)
         {

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class GameKitBinding
 {
-	public static string LocalPeerId = "local-peer";
+	public static string LocalPeerId = "1000";   // GameKit peer ids are numbers in text (the scripts parse them)
 	public static string SessionId;          // null while no session is open
 	public static GameKitSessionMode SessionMode = GameKitSessionMode.Peer;
 	public static bool AutoConnectPeers;

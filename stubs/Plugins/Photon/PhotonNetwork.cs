@@ -153,7 +153,7 @@ public static class PhotonNetwork
 	// For tests: disconnected, no rooms, nothing sent.
 	public static void Reset()
 	{
-		Rooms.Clear(); SentRPCs.Clear(); PhotonRunner.pending.Clear(); room = null; Ping = 40;
+		Rooms.Clear(); SentRPCs.Clear(); PhotonRunner.pending.Clear(); PhotonRunner.instance = null; room = null; Ping = 40;
 		connectionStateDetailed = PeerState.Uninitialized;
 		player = new PhotonPlayer(true, -1, "");
 	}
@@ -211,7 +211,7 @@ public static class PhotonNetwork
 class PhotonRunner : UnityEngine.MonoBehaviour
 {
 	internal static readonly List<Action> pending = new List<Action>();
-	static PhotonRunner instance;
+	internal static PhotonRunner instance;
 
 	public static void Later(Action a)
 	{
