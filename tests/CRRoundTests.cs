@@ -91,10 +91,10 @@ public class CRRoundTests : GameTest
 		GameKitBinding.HostDisconnectPeer("2000");
 		Run("tick 2");
 		Assert.Null(GameObject.Find("Cop(Clone)"));
-		Assert.Contains("Bob Disconnected!", Manager.mMessageList);
+		Assert.Contains("Bob Disconnected!", Label("UIRoot/Panel(ChatText)/ChatText")); // CRScene1's chat feed takes the messages
 		Run("wait 10");
 		Assert.Equal(0, Manager.GetTmpAllPlayerInfoList().Count);
-		Assert.Contains("Ann Disconnected!", Manager.mMessageList);
+		Assert.Contains("Ann Disconnected!", Label("UIRoot/Panel(ChatText)/ChatText"));
 	}
 
 	[Fact]
