@@ -44,7 +44,7 @@ public static class PhotonNetwork
 	{
 		if (connectionState != ConnectionState.Disconnected) return false;
 		connectionStateDetailed = PeerState.Connecting;
-		PhotonRunner.Later(() =>
+		NextFrame.Later(() =>
 		{
 			if (connectionStateDetailed != PeerState.Connecting) return;
 			connectionStateDetailed = PeerState.JoinedLobby;
@@ -60,7 +60,7 @@ public static class PhotonNetwork
 		if (connectionState == ConnectionState.Disconnected) return;
 		LeaveLocally();
 		connectionStateDetailed = PeerState.Disconnected;
-		PhotonRunner.Later(() => Send("OnDisconnectedFromPhoton"));
+		NextFrame.Later(() => Send("OnDisconnectedFromPhoton"));
 	}
 
 	// The rooms the lobby shows (visible ones).
@@ -70,11 +70,11 @@ public static class PhotonNetwork
 	{
 		if (!InLobby("CreateRoom")) return;
 		if (string.IsNullOrEmpty(roomName)) roomName = Guid.NewGuid().ToString();
-		if (Rooms.Any(r => r.name == roomName)) { PhotonRunner.Later(() => Send("OnPhotonCreateRoomFailed")); return; }
+		if (Rooms.Any(r => r.name == roomName)) { NextFrame.Later(() => Send("OnPhotonCreateRoomFailed")); return; }
 		Room room = new Room(roomName, maxPlayers, isOpen, isVisible);
 		Rooms.Add(room);
 		Enter(room);
-		PhotonRunner.Later(() => { Send("OnCreatedRoom"); Send("OnJoinedRoom"); });
+		NextFrame.Later(() => { Send("OnCreatedRoom"); Send("OnJoinedRoom"); });
 	}
 
 	public static void JoinRoom(string roomName) { Join(Rooms.FirstOrDefault(x => x.name == roomName), "OnPhotonJoinRoomFailed"); }
@@ -85,9 +85,9 @@ public static class PhotonNetwork
 	static void Join(Room r, string failure)
 	{
 		if (!InLobby("JoinRoom")) return;
-		if (r == null || !CanJoin(r)) { PhotonRunner.Later(() => Send(failure)); return; }
+		if (r == null || !CanJoin(r)) { NextFrame.Later(() => Send(failure)); return; }
 		Enter(r);
-		PhotonRunner.Later(() => Send("OnJoinedRoom"));
+		NextFrame.Later(() => Send("OnJoinedRoom"));
 	}
 
 	public static void LeaveRoom()
@@ -95,7 +95,7 @@ public static class PhotonNetwork
 		if (room == null) return;
 		LeaveLocally();
 		connectionStateDetailed = PeerState.JoinedLobby;
-		PhotonRunner.Later(() => Send("OnLeftRoom"));
+		NextFrame.Later(() => Send("OnLeftRoom"));
 	}
 
 	// ---- Host calls: the other players ----
@@ -153,7 +153,7 @@ public static class PhotonNetwork
 	// For tests: disconnected, no rooms, nothing sent.
 	public static void Reset()
 	{
-		Rooms.Clear(); SentRPCs.Clear(); PhotonRunner.pending.Clear(); PhotonRunner.instance = null; room = null; Ping = 40;
+		Rooms.Clear(); SentRPCs.Clear(); NextFrame.Reset(); room = null; Ping = 40;
 		connectionStateDetailed = PeerState.Uninitialized;
 		player = new PhotonPlayer(true, -1, "");
 	}
@@ -204,30 +204,5 @@ public static class PhotonNetwork
 			if (n == 0) m.Invoke(mb, null);
 			else if (n == args.Length) m.Invoke(mb, args);
 		}
-	}
-}
-
-// Completes network operations a frame after they are asked for.
-class PhotonRunner : UnityEngine.MonoBehaviour
-{
-	internal static readonly List<Action> pending = new List<Action>();
-	internal static PhotonRunner instance;
-
-	public static void Later(Action a)
-	{
-		pending.Add(a);
-		if (instance == null)
-		{
-			GameObject go = new GameObject("PhotonRunner");
-			instance = go.AddComponent<PhotonRunner>();
-			DontDestroyOnLoad(go);
-		}
-	}
-
-	void Update()
-	{
-		Action[] now = pending.ToArray();
-		pending.Clear();
-		foreach (Action a in now) a();
 	}
 }

@@ -43,7 +43,7 @@ public static class Unibiller
 	public static void initiatePurchase(PurchasableItem item, string payload = "")
 	{
 		Requested.Add(item);
-		UnibillerRunner.Later(() =>
+		NextFrame.Later(() =>
 		{
 			string error = item == null ? "Unknown item" : Store(item);
 			if (error != null) { onPurchaseFailed?.Invoke(item, error); return; }
@@ -54,29 +54,4 @@ public static class Unibiller
 
 	// For tests: unpaid again, nothing bought or asked.
 	public static void Reset() { Store = item => Unpaid; purchases.Clear(); Requested.Clear(); items = null; }
-}
-
-// Runs the answers a frame after the request.
-class UnibillerRunner : MonoBehaviour
-{
-	static readonly List<Action> pending = new List<Action>();
-	static UnibillerRunner instance;
-
-	public static void Later(Action a)
-	{
-		pending.Add(a);
-		if (instance == null)
-		{
-			GameObject go = new GameObject("UnibillerRunner");
-			instance = go.AddComponent<UnibillerRunner>();
-			DontDestroyOnLoad(go);
-		}
-	}
-
-	void Update()
-	{
-		Action[] now = pending.ToArray();
-		pending.Clear();
-		foreach (Action a in now) a();
-	}
 }
