@@ -13,6 +13,9 @@ using UnityEngine;
 public static class Player
 {
 	public static string ScenesDir;
+	// Prefabs made by this load's scene file, and those of earlier loads: these stay assets, but a new load's
+	// scene file builds its own objects, as a Unity scene does, so lookups pass them by.
+	static readonly HashSet<GameObject> Prefabs = new HashSet<GameObject>(), EarlierPrefabs = new HashSet<GameObject>();
 
 	public static void Main(string[] args)
 	{
@@ -27,6 +30,8 @@ public static class Player
 	{
 		EngineHost.SceneLoading = scene =>
 		{
+			EarlierPrefabs.UnionWith(Prefabs);
+			Prefabs.Clear();
 			string file = ScenesDir == null ? null : Path.Combine(ScenesDir, scene + ".txt");
 			if (file != null && File.Exists(file)) foreach (string l in File.ReadAllLines(file)) Run(l);
 		};
@@ -47,7 +52,7 @@ public static class Player
 					break;
 				case "set": { var m = Member(w[1], w[2]); m.Set(Conv(Rest(line, 3), m.Type)); break; }
 				case "get": { var m = Member(w[1], w[2]); Console.WriteLine(w[1] + " " + w[2] + " = " + Text(m.Get())); break; }
-				case "prefab": EngineHost.MakePrefab(Find(w[1])); break;
+				case "prefab": { GameObject p = Find(w[1]); EngineHost.MakePrefab(p); Prefabs.Add(p); break; }
 				case "click":
 					GameObject b = Find(w[1]);
 					UIImageButton ib = b.GetComponent<UIImageButton>();
@@ -96,7 +101,7 @@ public static class Player
 
 	static IEnumerable<GameObject> Roots()
 	{
-		return Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(g => g.transform.parent == null).OrderBy(g => g.name);
+		return Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(g => g.transform.parent == null && !EarlierPrefabs.Contains(g)).OrderBy(g => g.name);
 	}
 
 	public static GameObject Find(string path)

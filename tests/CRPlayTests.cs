@@ -28,6 +28,12 @@ public class CRPlayTests : GameTest
 		Assert.True(Obj("ExampleCharacter").transform.position.z > 7.9f); // 5.1 a second instead of 3
 		Run("call VCAnalogJoystickBase.HostSetAxes stick 0 0\nclick " + Ctrl + "/JumpBtn\ntick 10");
 		Assert.True(Obj("ExampleCharacter").transform.position.y > 0.5f);
+		Run("wait 10");
+		Assert.Equal(0f, Obj("ExampleCharacter").transform.position.y);
+		Assert.True(Obj("ExampleCharacter").GetComponent<CharacterController>().isGrounded);
+		float z = Obj("ExampleCharacter").transform.position.z;
+		Run("call VCAnalogJoystickBase.HostSetAxes stick 0 1\ntick 30\ncall VCAnalogJoystickBase.HostSetAxes stick 0 0");
+		Assert.Equal(z + 3f, Obj("ExampleCharacter").transform.position.z, 1); // the sprint is over
 		Run("new Ladder1 BoxCollider MeshRenderer CRLadder\nset Ladder1 BoxCollider.isTrigger true\nset Ladder1 CRLadder.isVisible true\nset Ladder1 Transform.localScale [1, 20, 1]");
 		Obj("Ladder1").transform.position = Obj("ExampleCharacter").transform.position;
 		Run("tick 2\ncall VCAnalogJoystickBase.HostSetAxes stick 0 1");
@@ -35,7 +41,7 @@ public class CRPlayTests : GameTest
 		float y = Obj("ExampleCharacter").transform.position.y;
 		Run("tick 5");
 		Assert.Equal(playerActionState.onladder, CRJoyStickController.mInstance.actionState);
-		Assert.True(Obj("ExampleCharacter").transform.position.y > y + 0.5f);
+		Assert.True(Obj("ExampleCharacter").transform.position.y > y + 0.3f); // 0.1 a frame, the sprint being over
 		Run("call VCAnalogJoystickBase.HostSetAxes stick 0 0\nclick UIRoot/CommandBar/Command1");
 		Assert.Equal(playerActionState.dance, CRJoyStickController.mInstance.actionState);
 	}

@@ -174,6 +174,12 @@ public class CRRoundTests : GameTest
 		Run("wait 0.2");
 		Assert.NotSame(round, Manager);
 		Assert.Equal("CRScene1", Application.loadedLevelName);
+		Run("tick");
+		GameKitBinding.HostConnectPeer("2000", "Bob");
+		PeerSends("2000", Info("2000", "Bob"));
+		Run("click " + Lobby + "StartButton\ntick 5");
+		Assert.Single(GameObject.FindObjectsOfType(typeof(CRRobber)));
+		Assert.DoesNotContain(Log, l => l.Contains("Exception"));
 	}
 
 	[Fact]

@@ -106,6 +106,11 @@ public class ShooterTests : GameTest
 		Assert.False(Game.mInstance.PauseState);
 		Assert.Equal(5, PlayerPrefs.GetInt("KillModeSingleRoundKilling", 0));
 		Assert.Equal(1, PlayerPrefs.GetInt("KillModeTotalKilling", 0));
+		Run("tick");
+		Bots("EnemyTag")[0].GetComponent<enemyLogic>().ReceiveDamage(100);
+		Run("tick 2");
+		Assert.Equal(1, Game.mInstance.IKillEnemyNum);
+		Assert.DoesNotContain(Log, l => l.Contains("Exception"));
 	}
 
 	[Fact]

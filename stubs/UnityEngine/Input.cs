@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Input, Touch, TouchPhase, KeyCode. Every value comes from the host through
-// the public Set* methods; "down"/"up" states last for the frame in which they were set.
+// the public Set* methods; "down"/"up" states and ended touches last for the frame in which they were set.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -53,6 +53,16 @@ namespace UnityEngine
         public static void SetMouse(Vector3 position) { mousePosition = position; }
         public static void SetMouse(Vector3 position, int button, bool pressed) { mousePosition = position; SetMouseButton(button, pressed); }
         public static void SetTouches(params Touch[] touches) { touchList = touches ?? new Touch[0]; }
+        /// One finger's touch in plain values, for the player's `call Input.SetTouch 0 600 300 Moved`: its delta is
+        /// from where that finger was; an Ended or Canceled touch is gone after its frame.
+        public static void SetTouch(int fingerId, float x, float y, TouchPhase phase)
+        {
+            var list = touchList.ToList();
+            int i = list.FindIndex(t => t.fingerId == fingerId);
+            var touch = new Touch(fingerId, new Vector2(x, y), phase, i < 0 ? Vector2.zero : new Vector2(x, y) - list[i].position);
+            if (i < 0) list.Add(touch); else list[i] = touch;
+            touchList = list.ToArray();
+        }
         public static void SetAcceleration(Vector3 a) { acceleration = a; }
         public static void SetInputString(string s) { inputString = s ?? ""; }
         static void Press(string id, bool pressed)
@@ -61,7 +71,11 @@ namespace UnityEngine
             else if (!pressed && held.Remove(id)) up.Add(id);
         }
         /// End of each frame (engine core): one-frame states and typed text are cleared.
-        internal static void EndFrame() { down.Clear(); up.Clear(); inputString = ""; }
+        internal static void EndFrame()
+        {
+            down.Clear(); up.Clear(); inputString = "";
+            touchList = touchList.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled).ToArray();
+        }
         /// Everything back to rest (EngineHost.Reset).
         internal static void Reset()
         {

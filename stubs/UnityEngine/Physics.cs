@@ -87,7 +87,9 @@ namespace UnityEngine
         public bool convex;
     }
 
-    /// Move shifts the transform by the motion; grounded unless the last move went up.
+    /// Move shifts the transform by the motion and lands it on the floor: the top of the highest solid box under
+    /// its feet (within a step), else y 0 for one at or above it; grounded there. Below every floor it is grounded
+    /// unless the move went up.
     public class CharacterController : Collider
     {
         public Vector3 center;
@@ -99,11 +101,15 @@ namespace UnityEngine
         public Vector3 velocity;
         public CollisionFlags Move(Vector3 motion)
         {
-            transform.position += motion;
+            Vector3 from = transform.position, to = from + motion;
+            float? top = Physics.FloorTop(this);
+            float? floor = top.HasValue ? top.Value - (bounds.min.y - from.y) : from.y >= -1e-4f ? 0f : (float?)null;
+            isGrounded = floor.HasValue ? to.y <= floor.Value + 1e-4f : motion.y <= 0f;
+            if (floor.HasValue && to.y < floor.Value) to.y = floor.Value;
+            transform.position = to;
             float dt = Time.deltaTime;
-            velocity = dt > 0 ? motion / dt : Vector3.zero;
-            isGrounded = motion.y <= 0f;
-            collisionFlags = motion.y < 0f ? CollisionFlags.Below : CollisionFlags.None;
+            velocity = dt > 0 ? (to - from) / dt : Vector3.zero;
+            collisionFlags = isGrounded ? CollisionFlags.Below : CollisionFlags.None;
             return collisionFlags;
         }
         public bool SimpleMove(Vector3 speed)
@@ -220,6 +226,21 @@ namespace UnityEngine
         {
             var s = new Bounds(p, Vector3.one * radius * 2f);
             return Live().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.Intersects(s)).ToArray();
+        }
+
+        /// The top of the highest solid box under a controller's feet, up to its step above them (null if none).
+        internal static float? FloorTop(CharacterController self)
+        {
+            Bounds b = self.bounds;
+            float? top = null;
+            foreach (var c in Live())
+            {
+                if (c.isTrigger || Related(c.transform, self.transform)) continue;
+                Bounds o = c.bounds;
+                if (o.max.y > b.min.y + self.stepOffset || o.min.x > b.max.x || o.max.x < b.min.x || o.min.z > b.max.z || o.max.z < b.min.z) continue;
+                if (top == null || o.max.y > top) top = o.max.y;
+            }
+            return top;
         }
 
         static bool Related(Transform a, Transform b)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the scene registry, the frame loop, messages, coroutines, Invoke, Instantiate and Destroy.
+// Stand-in for the Unity engine: the scene registry, the frame loop (OnGUI once a frame), messages, coroutines, Invoke, Instantiate and Destroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -263,6 +263,7 @@ namespace UnityEngine
             RunInvokes();
             Physics.Step();
             foreach (var mb in snap) if (mb.started && Live(mb)) Call(mb, "LateUpdate");
+            foreach (var mb in snap) if (mb.started && Live(mb)) Call(mb, "OnGUI");
             RunCoroutines(true);
             Input.EndFrame();
             for (int i = 0; i < doomed.Count; i++)

@@ -11,11 +11,9 @@ public static class Unibiller
 	public const string Unpaid = "Billing is not available (unpaid)";
 	// Decides a purchase: null for success, else the failure reason. Only tests replace it.
 	public static Func<PurchasableItem, string> Store = item => Unpaid;
-	public static event Action<bool> onBillerReady;
 	public static event Action<PurchasableItem> onPurchaseComplete;
 	public static event Action<PurchasableItem, string> onPurchaseFailed;
 	public static readonly List<PurchasableItem> Requested = new List<PurchasableItem>();
-	static readonly Dictionary<string, int> purchases = new Dictionary<string, int>();
 	static PurchasableItem[] items;
 
 	public static void Initialise()
@@ -29,16 +27,9 @@ public static class Unibiller
 			list.Add(new PurchasableItem(f[0], f[1], string.Join(",", f, 2, f.Length - 3), f[f.Length - 1]));
 		}
 		items = list.ToArray();
-		onBillerReady?.Invoke(true);
 	}
 
 	public static PurchasableItem[] AllPurchasableItems { get { if (items == null) Initialise(); return items; } }
-
-	public static PurchasableItem GetPurchasableItemById(string id) { return AllPurchasableItems.FirstOrDefault(i => i.Id == id); }
-
-	public static int GetPurchaseCount(PurchasableItem item) { return purchases.TryGetValue(item.Id, out int n) ? n : 0; }
-
-	public static void initiatePurchase(string id, string payload = "") { initiatePurchase(GetPurchasableItemById(id), payload); }
 
 	public static void initiatePurchase(PurchasableItem item, string payload = "")
 	{
@@ -47,11 +38,10 @@ public static class Unibiller
 		{
 			string error = item == null ? "Unknown item" : Store(item);
 			if (error != null) { onPurchaseFailed?.Invoke(item, error); return; }
-			purchases[item.Id] = GetPurchaseCount(item) + 1;
 			onPurchaseComplete?.Invoke(item);
 		});
 	}
 
 	// For tests: unpaid again, nothing bought or asked.
-	public static void Reset() { Store = item => Unpaid; purchases.Clear(); Requested.Clear(); items = null; }
+	public static void Reset() { Store = item => Unpaid; Requested.Clear(); items = null; }
 }
