@@ -105,9 +105,19 @@ public static class GrowthManagerKit
 		return type == CRThemeType.ThemeNormal || PlayerPrefs.GetInt("ThemeUnlocked_" + type, 0) == 1;
 	}
 
+	public static void UnlockTheme(CRThemeType type)
+	{
+		PlayerPrefs.SetInt("ThemeUnlocked_" + type, 1);
+	}
+
 	public static int GetCurSprintPotionNum()
 	{
 		return PlayerPrefs.GetInt("SprintPotionNum", 0);
+	}
+
+	public static void AddSprintPotions(int num)
+	{
+		PlayerPrefs.SetInt("SprintPotionNum", GetCurSprintPotionNum() + num);
 	}
 
 	public static bool UseOneSprintPotion()

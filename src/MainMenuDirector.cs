@@ -34,6 +34,12 @@ public class MainMenuDirector : MonoBehaviour {
 			mInstance.MainMenuPanel.SetActive(false);
 			mInstance.TermsPopPanel.SetActive(true);
 		}
+		else if (!UserDataController.HasRatedInAppstore() || !UserDataController.HasDownloadedRecommend())
+		{
+			mInstance.MainMenuPanel.SetActive(false);
+			if (!UserDataController.HasRatedInAppstore()) mInstance.RatingPopPanel.SetActive(true);
+			else mInstance.RecommendPopPanel.SetActive(true);
+		}
 			
 		
 	}

@@ -33,6 +33,11 @@ public static class UserDataController
 		PlayerPrefs.SetInt("HasRatedInAppstore", 1);
 	}
 
+	public static bool HasDownloadedRecommend()
+	{
+		return PlayerPrefs.GetInt("HasDownloadedRecommend", 0) == 1;
+	}
+
 	public static void VerifyDownloadRecommend()
 	{
 		PlayerPrefs.SetInt("HasDownloadedRecommend", 1);

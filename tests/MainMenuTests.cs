@@ -5,10 +5,12 @@ using Xunit;
 
 public class MainMenuTests : GameTest
 {
-	// The menu past its terms popup, as on every start after the first.
+	// The menu past its terms, rating and recommend popups.
 	static void StartMenu(string scene = "MainMenu")
 	{
 		PlayerPrefs.SetInt("IsFirstUseApp", 0);
+		UserDataController.VerifyAppstoreRating();
+		UserDataController.VerifyDownloadRecommend();
 		EngineHost.Reset();
 		Player.Start(scene);
 		Run("tick");

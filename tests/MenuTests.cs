@@ -32,26 +32,33 @@ public class MenuTests : GameTest
 		Player.Start("MainMenu");
 		Run("tick");
 		Assert.False(Obj("UIRoot/TermsPopPanel").activeSelf);
-		Run("click UIRoot/MainMenuPanel/AgreementBtn");
+		Run("click UIRoot/RatingPopPanel/NeverRemindBtn\nclick UIRoot/MainMenuPanel/AgreementBtn");
 		Assert.True(Obj("UIRoot/TermsPopPanel").activeSelf);
 		Assert.Equal("OK", Label("UIRoot/TermsPopPanel/AcceptBtn/AcceptLabel"));
 	}
 
 	[Fact]
-	public void RatingAndRecommendButtonsSwapPanelsRecordAndOpenTheStore()
+	public void RatingThenRecommendPopupShowOnLaterStartsUntilAnsweredAndOpenTheStore()
 	{
 		Player.Start("MainMenu");
-		Run("tick\nclick UIRoot/TermsPopPanel/AcceptBtn\nset UIRoot/RatingPopPanel GameObject.active true");
-		Run("click UIRoot/RatingPopPanel/RemindLaterBtn");
+		Run("tick\nclick UIRoot/TermsPopPanel/AcceptBtn");
 		Assert.False(Obj("UIRoot/RatingPopPanel").activeSelf);
-		Assert.False(UserDataController.HasRatedInAppstore());
-		Run("set UIRoot/RatingPopPanel GameObject.active true\nclick UIRoot/RatingPopPanel/RatingNowBtn");
+		foreach (string answer in new[] { "RatingPopPanel/RemindLaterBtn", "RatingPopPanel/RatingNowBtn", "RecommendPopPanel/CloseBtn", "RecommendPopPanel/DownloadBtn" })
+		{
+			EngineHost.Reset();
+			Player.Start("MainMenu");
+			Run("tick");
+			Assert.True(Obj("UIRoot/" + answer).activeInHierarchy);
+			Assert.False(Obj("UIRoot/MainMenuPanel").activeSelf);
+			Run("click UIRoot/" + answer);
+			Assert.True(Obj("UIRoot/MainMenuPanel").activeSelf);
+			Assert.False(Obj("UIRoot/" + answer).activeInHierarchy);
+		}
 		Assert.True(UserDataController.HasRatedInAppstore());
+		Assert.Equal(new[] { "OpenURL: https://itunes.apple.com/app/id100000001?mt=8", "OpenURL: https://itunes.apple.com/app/id100000002?mt=8" }, Log.FindAll(l => l.StartsWith("OpenURL")));
+		EngineHost.Reset();
+		Player.Start("MainMenu");
+		Run("tick");
 		Assert.True(Obj("UIRoot/MainMenuPanel").activeSelf);
-		Assert.Contains("https://itunes.apple.com/app/id100000001?mt=8", EngineHost.OpenedUrls);
-		Run("set UIRoot/RecommendPopPanel GameObject.active true\nclick UIRoot/RecommendPopPanel/DownloadBtn");
-		Assert.False(Obj("UIRoot/RecommendPopPanel").activeSelf);
-		Assert.Contains("https://itunes.apple.com/app/id100000002?mt=8", EngineHost.OpenedUrls);
-		Assert.Equal(1, PlayerPrefs.GetInt("HasDownloadedRecommend", 0));
 	}
 }

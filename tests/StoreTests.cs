@@ -68,17 +68,12 @@ public class StoreTests : GameTest
 		Run($"click {Equip}RightPackBtn");
 		Assert.Equal("ThemeNormalPic", Obj(Equip + "ThemeTexture").GetComponent<UITexture>().mainTexture.name);
 		Assert.Equal(1f, Obj(Equip + "EquippedSprite").GetComponent<UISprite>().alpha);
-		PlayerPrefs.SetInt("ThemeUnlocked_ThemeChristmas", 1);
-		Run($"click {Equip}LeftPackBtn\nclick {Equip}EquipThemeBtn");
-		Assert.False(Obj(Equip + "UnlockThemeBtn").activeSelf);
-		Assert.Equal(CRThemeType.ThemeChristmas, GrowthManagerKit.GetCurTheme());
-		PlayerPrefs.DeleteKey("ThemeUnlocked_ThemeChristmas");
-		Run($"click {Equip}RightPackBtn\nclick {Equip}LeftPackBtn\nclick {Equip}UnlockThemeBtn");
+		Run($"click {Equip}LeftPackBtn\nclick {Equip}UnlockThemeBtn");
 		Assert.True(Obj("UIRoot/StorePanel/Panel(Coins)").activeSelf);
 	}
 
 	[Fact]
-	public void PurchaseShowsProcessingThenTheUnpaidFailureInRedAndClears()
+	public void PurchaseFailsUnpaidInRedAndClearsAndAPaidOneCreditsThePack()
 	{
 		Store();
 		Run($"click \"UIRoot/StorePanel/Tabs/Image Button(CoinPage)\"\nclick {Coins}PotionpackSmall\ntick");
@@ -93,6 +88,21 @@ public class StoreTests : GameTest
 		Run($"click {Coins}Item8\ntick 2");
 		Assert.Equal("com.game.coins8", Unibiller.Requested[1].Id);
 		Assert.Equal("Purchase successful!", Label(Coins + "StatusLabel"));
+		Assert.Equal(160000, GrowthManagerKit.GetCoins());
+		Assert.Contains(Assert.Single(Obj("Directors").audio.Played), new[] { "CoinSound1", "CoinSound2" });
+		for (int i = 1; i < 8; i++) Run($"click {Coins}Item{i}");
+		Run($"click {Coins}PotionpackBig\nclick {Coins}ChristmasPack\ntick 2");
+		Assert.Equal(160000 + 128700, GrowthManagerKit.GetCoins());
+		EngineHost.Reset();
+		Store();
+		Assert.Equal(" x 10", Label(Equip + "PotionNumLabel"));
+		Run($"click {Equip}LeftPackBtn\nclick {Equip}EquipThemeBtn");
+		Assert.False(Obj(Equip + "UnlockThemeBtn").activeSelf);
+		Player.Start("CRScene1");
+		Run("tick 2");
+		string hand = "ExampleCharacter/LookObject/Main Camera/Weapon Camera/WeaponManager/Sword/handother1/handright1/";
+		Assert.False(Obj(hand + "jian").GetComponent<MeshRenderer>().enabled);
+		Assert.True(Obj(hand + "jianChristmas").GetComponent<MeshRenderer>().enabled);
 	}
 
 	[Fact]
