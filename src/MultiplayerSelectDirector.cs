@@ -3,7 +3,8 @@
  * creation (map, max players, round time). MapSelectButtonEvent reaches it through mInstance.
  * An online room is named "<saved room name>_<map>", so whoever joins it knows which map to load
  * (room names typed by the player have their '_' removed).
- * Local maps are FreeRunN, online maps FreeRunN_1: each map scene's managers are set to its mode.
+ * Local maps are FreeRunN, online maps FreeRunN_1 and CRScene2 (cops and robbers online): each map
+ * scene's managers are set to its mode.
  */
 using UnityEngine;
 
@@ -17,7 +18,7 @@ public class MultiplayerSelectDirector : MonoBehaviour {
 	public static MultiplayerSelectDirector mInstance;
 
 	public string[] lwfMaps = {"FreeRun3", "FreeRun4", "FreeRun5", "FreeRun6", "FreeRun7", "FreeRun8", "FreeRun9", "FreeRun10"};
-	public string[] wwMaps = {"FreeRun3_1", "FreeRun4_1", "FreeRun5_1", "FreeRun6_1", "FreeRun7_1", "FreeRun8_1", "FreeRun9_1", "FreeRun10_1"};
+	public string[] wwMaps = {"FreeRun3_1", "FreeRun4_1", "FreeRun5_1", "FreeRun6_1", "FreeRun7_1", "FreeRun8_1", "FreeRun9_1", "FreeRun10_1", "CRScene2"};
 
 	public GameObject choicePanel;
 	public GameObject localPanel;
@@ -109,7 +110,8 @@ public class MultiplayerSelectDirector : MonoBehaviour {
 			ShowTip("Not connected to the server, please try again!");
 			return;
 		}
-		// GetRoundTimeSetting is read back in minutes by the managers of the online scenes.
+		// GetRoundTimeSetting is read back in minutes by the cops-and-robbers online manager (CRScene2);
+		// the shooter's online manager (CNRMultiplayerManager) keeps its fixed 600 s round.
 		UserDataController.SetRoundTimeSetting(wwRoundMinutes);
 		creatingMap = wwMaps[wwMapIndex];
 		ToSubScene(MSD_SubScene.Loading);

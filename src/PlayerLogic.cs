@@ -3,13 +3,16 @@
  * kills and deaths, and the weapon, status and fire point that the online manager streams.
  * A hit that takes blood to 0 or below costs one life and one death, and the player comes back
  * at a random spawn point with full blood; Game.Update ends the round once PeopleNum is below 0.
+ * Online the player is first dead (and streamed so) for RESPAWN_WAIT seconds, then comes back.
  * Online hits arrive as the message PlayerDamageStrOnline("attackerId@damage"); a death caused
- * by one is reported back to the attacker, whose AddKillNumOnline counts the kill.
+ * by one is reported back to the attacker, whose AddKillNumOnline counts the kill, puts it in
+ * everyone's feed and adds it to the saved kill tally of the mode played.
  */
 using UnityEngine;
 
 public class PlayerLogic : MonoBehaviour {
 	public const int MAX_BLOOD = 100;
+	public const float RESPAWN_WAIT = 3.0f;
 	
 	public static PlayerLogic mInstance;
 	
@@ -36,10 +39,16 @@ public class PlayerLogic : MonoBehaviour {
 	
 	/// <summary>
 	/// Lowers blood; at 0 or below one life is lost, the death is counted (in Team mode also as
-	/// an enemy kill of our side) and the player respawns. Returns true when the hit killed.
+	/// an enemy kill of our side) and the player respawns, online after RESPAWN_WAIT seconds dead
+	/// (hits then do nothing). Returns true when the hit killed.
 	/// </summary>
 	public bool PlayerDamage(int damage)
 	{
+		if(mStatus == PlayerStatus.dead)
+		{
+			return false;
+		}
+		
 		blood -= damage;
 		
 		if(blood > 0)
@@ -55,9 +64,24 @@ public class PlayerLogic : MonoBehaviour {
 			Game.mInstance.EnemyKillWeNumInTeamMode++;
 		}
 		
-		blood = MAX_BLOOD;
-		RandomPosition();
+		if(Game.mInstance != null && Game.mInstance.gameMode == Game.Mode.LocalOnline)
+		{
+			blood = 0;
+			mStatus = PlayerStatus.dead;
+			Invoke("Respawn", RESPAWN_WAIT);
+		}
+		else
+		{
+			Respawn();
+		}
 		return true;
+	}
+	
+	void Respawn()
+	{
+		blood = MAX_BLOOD;
+		mStatus = PlayerStatus.idle;
+		RandomPosition();
 	}
 	
 	/// <summary>
@@ -108,5 +132,20 @@ public class PlayerLogic : MonoBehaviour {
 	void AddKillNumOnline(string victimId)
 	{
 		killedNum++;
+		
+		CNRMultiplayerManager manager = CNRMultiplayerManager.mInstance;
+		if(manager == null)
+		{
+			return;
+		}
+		manager.BroadcastKillEventMessageOnlineAdapt(victimId);
+		if(manager.multiplayerMode == MultiMode.LocalWiFi)
+		{
+			manager.LocalMultiplayerKillDataAdd(1);
+		}
+		else
+		{
+			manager.WorldwideMultiplayerKillDataAdd(1);
+		}
 	}
 }

@@ -7,10 +7,11 @@ public class MultiplayerShooterTests : GameTest
 {
 	const string Lobby = "UIRoot/Panel(Lobby)/";
 
-	// A remote player's PlayerInfo string: id, team (1 cop, 2 robber), connect status (3 ready, 5 in game).
-	static string Info(string id, int team, int status, string name, string pos = "(3, 0, 4)", int kills = 0)
+	// A remote player's PlayerInfo string: id, team (1 cop, 2 robber), connect status (3 ready, 5 in game);
+	// state is "hp_weapon_status" (status 2 walk, 4 dead).
+	static string Info(string id, int team, int status, string name, string pos = "(3, 0, 4)", int kills = 0, string state = "100_1_2")
 	{
-		return "100_1_2_" + pos + "_(0, 0, 0, 1)_(0, 0, 0, 1)_" + id + "_" + team + "_" + status + "_" + name + "_(0, 0, 0)_" + kills + "_0_5_1_1_1_1";
+		return state + "_" + pos + "_(0, 0, 0, 1)_(0, 0, 0, 1)_" + id + "_" + team + "_" + status + "_" + name + "_(0, 0, 0)_" + kills + "_0_5_1_1_1_1";
 	}
 
 	static void Peer(string id, int team, int status, string name, string pos = "(3, 0, 4)")
@@ -93,6 +94,9 @@ public class MultiplayerShooterTests : GameTest
 		Run("click " + Lobby + "GoBtn\ntick");
 		Assert.False(Obj("UIRoot/Panel(Lobby)").activeSelf);
 		Assert.Equal("-Robber-", Label("UIRoot/HUD/Team"));
+		Run("click UIRoot/HUD/PauseBtn\nclick UIRoot/Panel(Pause)/HallBtn\ntick");
+		Assert.Equal("MultiplayerSelect", Application.loadedLevelName);
+		Assert.Null(PhotonNetwork.room);
 	}
 
 	[Fact]
@@ -108,6 +112,16 @@ public class MultiplayerShooterTests : GameTest
 		Peer("p2", 1, 5, "Bob", "(20, 0, 0)");
 		Run("tick 30");
 		Assert.True(avatar.transform.position.x > 19f);
+		Transform bar = avatar.transform.Find("BloodBar");
+		Assert.Equal("Cop-Bob", bar.Find("Name").GetComponent<TextMesh>().text);
+		Assert.True(Vector3.Angle(bar.forward, Obj("ExampleCharacter/LookObject").transform.position - bar.position) < 1f);
+		GameKitBinding.HostReceive("p2", "CNRMultiplayerManager", "OtherPlayersInfoToLocation", Info("p2", 1, 5, "Bob", "(20, 0, 0)", 0, "0_1_4"));
+		Run("tick");
+		Assert.True(avatar.transform.Find("Body").animation.IsPlaying("dead"));
+		Assert.Equal(0f, bar.Find("Blood").localScale.x);
+		Peer("p2", 1, 5, "Bob", "(20, 0, 0)");
+		Run("tick");
+		Assert.True(avatar.transform.Find("Body").animation.IsPlaying("pushuphand"));
 		PlayerInfo mine = PlayerInfo.StringToPlayerInfo(GameKitBinding.Sent.Last(s => s.method == "OtherPlayersInfoToLocation").data);
 		Assert.Equal("MrX", mine.mNickName);
 		Assert.Equal(TeamType.Robber, mine.mTeam);
@@ -140,8 +154,19 @@ public class MultiplayerShooterTests : GameTest
 		GameKitBinding.HostReceive("p2", "ExampleCharacter", "PlayerDamageStrOnline", "p2@30");
 		Assert.Equal(70, PlayerLogic.mInstance.blood);
 		GameKitBinding.HostReceive("p2", "ExampleCharacter", "PlayerDamageStrOnline", "p2@80");
+		GameKitBinding.HostReceive("p2", "ExampleCharacter", "PlayerDamageStrOnline", "p2@80");
 		Assert.Equal(1, PlayerLogic.mInstance.deadNum);
 		Assert.Contains(GameKitBinding.Sent, s => s.to != null && s.to.SequenceEqual(new[] { "p2" }) && s.method == "AddKillNumOnline");
+		Run("tick");
+		Assert.Equal(PlayerStatus.dead, PlayerInfo.StringToPlayerInfo(GameKitBinding.Sent.Last(s => s.method == "OtherPlayersInfoToLocation").data).mStatus);
+		Run("wait " + PlayerLogic.RESPAWN_WAIT);
+		Assert.Equal(PlayerStatus.idle, PlayerLogic.mInstance.mStatus);
+		Assert.Equal(100, PlayerLogic.mInstance.blood);
+		Assert.Contains(new[] { 5, 6, 7, 8 }, i => PlayerLogic.mInstance.transform.position == Obj("EnemyPositionBloodMap/EnemyPosition" + i).transform.position);
+		GameKitBinding.HostReceive("p2", "ExampleCharacter", "AddKillNumOnline", "p2");
+		Assert.Equal(1, PlayerLogic.mInstance.killedNum);
+		Assert.Contains(GameKitBinding.Sent, s => s.method == "AddMessageOnline" && s.data.EndsWith("New Player Kill Bob"));
+		Assert.Equal(1, M.GetLocalMultiplayerKillData());
 	}
 
 	[Fact]
@@ -154,6 +179,9 @@ public class MultiplayerShooterTests : GameTest
 		Assert.Equal(100, PlayerLogic.mInstance.blood);
 		PhotonNetwork.HostRPC(2, "TransMessageToObject", "1|ExampleCharacter|PlayerDamageStrOnline|2@30|false");
 		Assert.Equal(70, PlayerLogic.mInstance.blood);
+		PhotonNetwork.HostRPC(2, "TransMessageToObject", "1|ExampleCharacter|AddKillNumOnline|2|false");
+		Assert.Contains(PhotonNetwork.SentRPCs, r => r.method == "AddMessageOnline" && ((string)r.args[0]).EndsWith("New Player Kill Bob"));
+		Assert.Equal(1, M.GetWorldwideMultiplayerKillData());
 	}
 
 	[Fact]

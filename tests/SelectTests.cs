@@ -1,4 +1,4 @@
-// Jobs D1-D5: the multiplayer select screen, local Wi-Fi start, online room creation, room list, ping.
+// Jobs D1-D5: the multiplayer select screen, local Wi-Fi start, online room creation (CRScene2 too), room list, ping.
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +37,7 @@ public class SelectTests : GameTest
 		Assert.Equal("Loading...", Label(S + "LoadingLabel"));
 		Run("tick");
 		Assert.Equal("FreeRun4", Application.loadedLevelName);
+		Assert.NotNull(CNRMultiplayerManager.mInstance);
 	}
 
 	[Fact]
@@ -46,14 +47,8 @@ public class SelectTests : GameTest
 		Run("click " + S + "ChoicePanel/LocalBtn\nclick " + S + "LocalPanel/PreBtn");
 		Assert.Equal("FreeRun10", Label(S + "LocalPanel/MapLabel"));
 		Run("click " + S + "LocalPanel/NextBtn\nclick " + S + "LocalPanel/NextBtn\nclick " + S + "LocalPanel/StartBtn");
-		Player.ScenesDir = null;	// the map's own scene file is not run: only what shows the manager is made here
-		Run("tick");
+		Run("tick 2");
 		Assert.Equal("FreeRun4", Application.loadedLevelName);
-		Run(@"new ExampleCharacter PlayerLogic
-new Manager CNRMultiplayerManager
-set Manager CNRMultiplayerManager.myPlayerCharacterBody @ExampleCharacter:Transform
-set Manager CNRMultiplayerManager.myPlayerCharacterGun @ExampleCharacter:Transform
-tick");
 		Assert.Equal("13141001004", GameKitBinding.SessionId);
 		Run("call GameKitBinding.HostConnectPeer p2 Bob");
 		Assert.True(GameKitManager.isConnected());
@@ -65,17 +60,14 @@ tick");
 		Open();
 		Run("click " + S + "ChoicePanel/WorldWideBtn\ntick\nclick " + List + "CreateBtn\ntick");
 		Run("set " + Create + "RoomNameLabel UILabel.text My_Room\ntick");
-		Run("click " + Create + "MapNextBtn\nclick " + Create + "MaxSubBtn\nclick " + Create + "TimeSubBtn");
-		Assert.Equal("FreeRun4_1", Label(Create + "MapLabel"));
+		Run("click " + Create + "MapPreBtn\nclick " + Create + "MaxSubBtn\nclick " + Create + "TimeSubBtn");
+		Assert.Equal("CRScene2", Label(Create + "MapLabel"));
 		Assert.Equal("7", Label(Create + "MaxPlayersLabel"));
 		Assert.Equal("10 min", Label(Create + "RoundTimeLabel"));
-		Run("click " + Create + "StartBtn");
-		Player.ScenesDir = null;
-		Run("tick 2");
-		Assert.Equal("FreeRun4_1", Application.loadedLevelName);
-		Assert.Equal(10, UserDataController.GetRoundTimeSetting());
-		Run("new Label UILabel LobbyDataReader\nset Label LobbyDataReader.mData WWServerConnectedNum\ntick");
-		Assert.Equal("MyRoom_FreeRun4_1 (1/7)", Label("Label"));
+		Run("click " + Create + "StartBtn\ntick 3");
+		Assert.Equal("CRScene2", Application.loadedLevelName);
+		Assert.Equal("MyRoom_CRScene2 (1/7)", Label("UIRoot/Panel(Lobby)/ServerLabel"));
+		Assert.Equal("10 : 0", Label("UIRoot/Panel(HUD)/TimeLabel"));
 	}
 
 	[Fact]
