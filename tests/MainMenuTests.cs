@@ -47,8 +47,8 @@ public class MainMenuTests : GameTest
 		UIMenuDirector.OnModSelect -= record;
 		Assert.Equal(new[] { UIMenuDirector.SceneModTag.SceneModTag_1, UIMenuDirector.SceneModTag.SceneModTag_2 }, modes);
 
-		StartMenu("SingleplayerSelect");
-		Run("new UIRoot/HallBtn UIButtonEventKit\nset UIRoot/HallBtn UIButtonEventKit.buttonName GotoHall\nclick UIRoot/HallBtn\ntick");
+		Player.Start("FreeRun3");
+		Run("tick\nclick UIRoot/HUD/PauseBtn\nclick UIRoot/Panel(Pause)/HallBtn\ntick");
 		Assert.Equal("MultiplayerSelect", Application.loadedLevelName);
 	}
 
