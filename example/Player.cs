@@ -25,11 +25,7 @@ public static class Player
 
 	public static void Start(string firstScene)
 	{
-		EngineHost.SceneLoading = scene =>
-		{
-			string file = ScenesDir == null ? null : Path.Combine(ScenesDir, scene + ".txt");
-			if (file != null && File.Exists(file)) foreach (string l in File.ReadAllLines(file)) Run(l);
-		};
+		EngineHost.SceneLoading = scene => Run("include " + scene);
 		EngineHost.LoadScene(firstScene);
 	}
 
@@ -48,6 +44,10 @@ public static class Player
 				case "set": { var m = Member(w[1], w[2]); m.Set(Conv(Rest(line, 3), m.Type)); break; }
 				case "get": { var m = Member(w[1], w[2]); Console.WriteLine(w[1] + " " + w[2] + " = " + Text(m.Get())); break; }
 				case "prefab": EngineHost.MakePrefab(Find(w[1])); break;
+				case "include": // runs a scene file (a scene file may run another)
+					string file = ScenesDir == null ? null : Path.Combine(ScenesDir, w[1] + ".txt");
+					if (file != null && File.Exists(file)) foreach (string l in File.ReadAllLines(file)) Run(l);
+					break;
 				case "click":
 					GameObject b = Find(w[1]);
 					UIImageButton ib = b.GetComponent<UIImageButton>();

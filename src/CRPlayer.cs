@@ -2,9 +2,10 @@
  * The cops-and-robbers local player, on the object "ExampleCharacter". It carries the props
  * (m_STProps, one slot per CRPropType 0-5, whose icon names are the weapon names) and the two
  * foods, and keeps blood, hunger, armour and the life state. Hunger falls while the round runs
- * and food raises it (the first food also heals). Hits arrive as DamageToPlayerStrOnline
- * ("attackerId@damage"): armour takes them first, then blood; at 0 blood the player dies, the
- * die panel shows and the camera watches a live player (ChangeObserverCamera). Props picked up
+ * and food raises it (the first food also restores full blood). Hits arrive as DamageToPlayerStrOnline
+ * ("attackerId@damage"): armour takes them first, then blood; at 0 blood the player dies: its
+ * weapons get PlayerDie, the controls give way to the spectator's, the die panel shows and the
+ * camera watches a live player (ChangeObserverCamera). Props picked up
  * through the server arrive as PickUpOneProp("<CRPropType int>"). Every frame it writes its
  * state into the CRPlayerInfo beside it, which the multiplayer manager streams.
  */
@@ -34,9 +35,9 @@ public class CRPlayer : MonoBehaviour {
 	//道具图标名与武器名一致，按 CRPropType 0-5 排列
 	static readonly string[] PROP_ICON_NAMES = {"hand", "club", "sword", "bow", "ladder", "valve"};
 	static readonly string[] FOOD_ICON_NAMES = {"food1", "food2"};
-	//两种食物补充的饥饿值和血量
+	//两种食物补充的饥饿值和血量: food 1 restores full blood (CRPropBox)
 	static readonly float[] FOOD_HUNGER = {20f, 50f};
-	static readonly float[] FOOD_BLOOD = {30f, 0f};
+	static readonly float[] FOOD_BLOOD = {MAX_VALUE, 0f};
 	
 	CRPlayerInfo m_Info;
 	CRWeaponManager m_WeaponManager;
@@ -71,7 +72,8 @@ public class CRPlayer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Empties the inventory: every prop slot and both foods back to 0, none selected.
+	/// Empties the inventory: every prop slot and both foods back to 0, none selected; the held
+	/// item follows, so the hand is held again.
 	/// </summary>
 	public void InitProp()
 	{
@@ -92,6 +94,13 @@ public class CRPlayer : MonoBehaviour {
 		}
 		
 		m_Propslist.Clear();
+		
+		CRWeaponPickUp pickUp = GetComponent<CRWeaponPickUp>();
+		
+		if(pickUp != null)
+		{
+			pickUp.DropAllWeapons();
+		}
 	}
 	
 	public void EatFood(CRPropType type)
@@ -149,6 +158,13 @@ public class CRPlayer : MonoBehaviour {
 			if(m_Info != null)
 			{
 				m_Info.mDeadNum++;
+			}
+			
+			BroadcastMessage("PlayerDie", SendMessageOptions.DontRequireReceiver);
+			
+			if(UICRSceneDirector.mInstance != null)
+			{
+				UICRSceneDirector.mInstance.SetControlPanelActive(false);
 			}
 			
 			if(UIMenuDirectorExt.mInstance != null)

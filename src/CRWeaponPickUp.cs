@@ -436,6 +436,22 @@ public class CRWeaponPickUp : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Puts every picked-up weapon away and holds the hand, once the props are emptied (CRPlayer.InitProp).
+	/// </summary>
+	public void DropAllWeapons()
+	{
+		swordFlag = bowFlag = clubFlag = ladderFlag = valveFlag = false;
+
+		if (weapManager == null || weapManager.allWeapons.Count < 2) {
+			return;
+		}
+
+		weapManager.SwitchWeapons(weapManager.allWeapons[weapManager.index].gameObject, weapManager.allWeapons[0].gameObject);
+		weapManager.allWeapons.RemoveRange(1, weapManager.allWeapons.Count - 1);
+		weapManager.index = 0;
+	}
+
 	#region Check name and valid anything
 	GameObject tempGo1;
 	GameObject tempGo2;

@@ -1,4 +1,4 @@
-// Jobs F5-F10: cops and robbers moving, fighting, props, death, chat, skins (CRScene1).
+// Jobs F5-F10: cops and robbers moving, fighting, props, death, chat, skins (CRScene1; fighting online in CRScene2).
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,88 +9,139 @@ public class CRPlayTests : GameTest
 
 	static CRPlayer Me { get { return CRPlayer.mInstance; } }
 
-	static void StartScene()
+	static Transform Camera { get { return Obj("ExampleCharacter/LookObject/Main Camera").transform; } }
+
+	// A local game: Bob (2), the server, stands ahead of me (1000) at (3, 0, 6); I press Start and play in the start room.
+	static void GameWithBob()
 	{
 		Player.Start("CRScene1");
-		Run("tick 2\ncall GameKitBinding.HostConnectPeer 2 Bob");
+		Run("tick");
+		GameKitBinding.HostConnectPeer("2", "Bob");
+		FromServer("", "");
+		Run("click UIRoot/Panel(Lobby)/StartButton\ntick 2");
+	}
+
+	// The stick held for some frames, then let go.
+	static void Stick(string xy, int frames) { Run("call VCAnalogJoystickBase.HostSetAxes stick " + xy + "\ntick " + frames + "\ncall VCAnalogJoystickBase.HostSetAxes stick 0 0"); }
+
+	// Bob streams his info (silence would drop him) and sends me a message.
+	static void FromServer(string method, string param)
+	{
+		GameKitBinding.HostReceive("2", "CRMultiplayerManager", "OtherPlayersInfoToLocation", CRRoundTests.Info("2", "Bob", x: 3, z: 6, soc: 0));
+		if (method != "") GameKitBinding.HostReceive("2", "ExampleCharacter", method, param);
 	}
 
 	[Fact]
-	public void JoystickWalksJumpRaisesSprintPotionSpeedsUpAndLadderClimbs()
+	public void JoystickWalksTheViewFollowsASprintALadderIsInstalledAndClimbedAndADragTurns()
 	{
 		PlayerPrefs.SetInt("SprintPotionNum", 1);
-		StartScene();
-		Run("call VCAnalogJoystickBase.HostSetAxes stick 0 1\ntick 30");
-		Assert.Equal(3f, Obj("ExampleCharacter").transform.position.z, 1);
+		GameWithBob();
+		Stick("1 0", 30);
+		Assert.Equal(3f, Obj("ExampleCharacter").transform.position.x, 1);
 		Assert.Equal(playerActionState.walk, CRJoyStickController.mInstance.actionState);
-		Run("click " + Ctrl + "/Potion/OpenPotionBtn\nclick " + Ctrl + "/Potion/UsePotionBtn\ntick 30");
+		Assert.Equal(Obj("ExampleCharacter").transform.position, Camera.position); // the view is the player's
+		Run("click " + Ctrl + "/Potion/OpenPotionBtn\nclick " + Ctrl + "/Potion/UsePotionBtn");
+		Stick("1 0", 17);
 		Assert.Equal(0, GrowthManagerKit.GetCurSprintPotionNum());
-		Assert.True(Obj("ExampleCharacter").transform.position.z > 7.9f); // 5.1 a second instead of 3
-		Run("call VCAnalogJoystickBase.HostSetAxes stick 0 0\nclick " + Ctrl + "/JumpBtn\ntick 10");
-		Assert.True(Obj("ExampleCharacter").transform.position.y > 0.5f);
-		Run("new Ladder1 BoxCollider MeshRenderer CRLadder\nset Ladder1 BoxCollider.isTrigger true\nset Ladder1 CRLadder.isVisible true\nset Ladder1 Transform.localScale [1, 20, 1]");
-		Obj("Ladder1").transform.position = Obj("ExampleCharacter").transform.position;
-		Run("tick 2\ncall VCAnalogJoystickBase.HostSetAxes stick 0 1");
-		Assert.True(Obj("ExampleCharacter").GetComponent<CRLadderPlayer>().latchedToLadder);
-		float y = Obj("ExampleCharacter").transform.position.y;
-		Run("tick 5");
+		Assert.Equal(5.8f, Obj("ExampleCharacter").transform.position.x, 1); // 5.1 a second instead of 3
+		// the server gives me a ladder; Use installs it in the slot ahead, the server shows it, and I climb it
+		FromServer("PickUpOneProp", "4");
+		Run("tick 2\nclick " + Ctrl + "/UseBtn\ntick");
+		Assert.Contains(GameKitBinding.Sent, s => s.method == "OnLadderEnableProcessStr" && s.to.SequenceEqual(new[] { "2" }));
+		string[] state = CRGameInfo.mInstance.ParseGameInfoToString().Split('@');
+		state[2] = "1";
+		GameKitBinding.HostReceive("2", "CRMultiplayerManager", "ServerGameInfoToLocation", string.Join("@", state));
+		Stick("0 1", 16);
 		Assert.Equal(playerActionState.onladder, CRJoyStickController.mInstance.actionState);
-		Assert.True(Obj("ExampleCharacter").transform.position.y > y + 0.5f);
-		Run("call VCAnalogJoystickBase.HostSetAxes stick 0 0\nclick UIRoot/CommandBar/Command1");
+		Assert.True(Obj("ExampleCharacter").transform.position.y > 0.9f);
+		Run("click UIRoot/CommandBar/Command1");
 		Assert.Equal(playerActionState.dance, CRJoyStickController.mInstance.actionState);
+		// a drag on the right of the screen turns the player and its view
+		foreach (float x in new[] { 600f, 881.25f })
+		{
+			Input.SetTouches(new Touch(0, new Vector2(x, 300), TouchPhase.Moved));
+			Run("tick");
+		}
+		Assert.Equal(90f, Obj("ExampleCharacter").transform.eulerAngles.y, 1);
+		Assert.Equal(1f, Obj("ExampleCharacter/LookObject/OldCamera").transform.forward.x, 2);
 	}
 
 	[Fact]
-	public void FireHitsARobberOnlineAndOpensAPropBoxAndDamageTakesArmourFirst()
+	public void FireHitsARobberAvatarOnlineAndDamageTakesArmourFirst()
 	{
-		StartScene();
-		Run("new Robber2 BoxCollider CRPlayerInfo\nset Robber2 GameObject.tag Robber\nset Robber2 CRPlayerInfo.mId 2\nset Robber2 Transform.position [0, 0, 2]");
+		Player.Start("Boot");
+		Run("call PhotonNetwork.ConnectUsingSettings 1.0\ntick\ncall PhotonNetwork.CreateRoom Cops true true 8\ncall EngineHost.LoadScene CRScene2\ntick");
+		int bob = PhotonNetwork.HostPlayerJoin("Bob");
+		for (int i = 0; i < 2; i++) PhotonNetwork.HostRPC(bob, "OtherPlayersInfoToLocation", CRRoundTests.Info("2", "Bob", x: 0, z: 2, soc: 0));
+		Run("click UIRoot/Panel(Lobby)/WWStartButton\ntick 2");
+		Assert.Equal("Robber", Obj("Robber(Clone)").tag);
 		Run("click " + Ctrl + "/FireBtn\ntick 2");
-		var sent = GameKitBinding.Sent.Single(s => s.method == "DamageToPlayerStrOnline");
-		Assert.Equal(new[] { "2" }, sent.to);
-		Assert.Equal("ExampleCharacter", sent.obj);
-		Run("set Robber2 GameObject.active false\nset ExampleCharacter CRPlayerInfo.mServerOrClient Server\nset PropBoxs/PropBox1 Transform.position [0, 0, 1.5]");
-		Run("wait 0.5\nclick " + Ctrl + "/FireBtn\ntick 2");
-		Assert.Equal(CRLifeState.Died, Obj("PropBoxs/PropBox1").GetComponent<CRPropBox>().PropBoxLifeState);
-		Assert.Single(Obj("CRGameInfo").GetComponent<CRGameInfo>().props);
-		Run("call GameKitBinding.HostReceive 2 ExampleCharacter PickUpOneProp 31\ncall GameKitBinding.HostReceive 2 ExampleCharacter DamageToPlayerStrOnline 2@130");
+		var hit = PhotonNetwork.SentRPCs.Single(r => r.method == "TransOnlineMessageToObject" && (string)r.args[2] == "DamageToPlayerStrOnline");
+		Assert.Equal(new[] { "2" }, (string[])hit.args[0]);
+		PhotonNetwork.HostRPC(bob, "TransOnlineMessageToObject", "1|ExampleCharacter|PickUpOneProp|31|false");
+		PhotonNetwork.HostRPC(bob, "TransOnlineMessageToObject", "1|ExampleCharacter|DamageToPlayerStrOnline|2@130|false");
 		Assert.Equal(0f, Me.m_ArmorValue);
 		Assert.Equal(70f, Me.getBlood());
 	}
 
 	[Fact]
-	public void WalkingIntoAPropPicksItUpThePropBarShowsItAndFoodIsEaten()
+	public void PropsComeFromTheServerFoodHealsAChestBoxAppearsAndTheHeldItemFollowsTheCounts()
 	{
-		StartScene();
-		Run("set ExampleCharacter CRPlayerInfo.mServerOrClient Server\ntick 2");
-		Assert.Equal(1, Me.m_STPropFoods[0].PropNum); // the server's first food spawns where the player stands
+		GameWithBob();
+		FromServer("PickUpOneProp", "20");
 		Run("wait 1.1");
 		Assert.True(Obj(Ctrl + "/Foods/1").activeSelf);
-		Run("call GameKitBinding.HostReceive 2 ExampleCharacter DamageToPlayerStrOnline 2@50\nclick " + Ctrl + "/Foods/1");
-		Assert.Equal(80f, Me.getBlood());
+		FromServer("DamageToPlayerStrOnline", "2@50");
+		Run("click " + Ctrl + "/Foods/1");
+		Assert.Equal(100f, Me.getBlood()); // food 1 restores full blood
 		Assert.Equal(0, Me.m_STPropFoods[0].PropNum);
-		Run("set CRMultiplayerManager CRMultiplayerManager.mEDoorOpenOrClose 1\ntick 2"); // the door opens: robbers start out
-		GameObject sword = (GameObject)Object.Instantiate(Obj("PropSword"), Obj("ExampleCharacter").transform.position, Quaternion.identity);
+		Stick("-1 0", 60); // Use knocks the house valve on the left
+		Run("click " + Ctrl + "/UseBtn\ntick");
+		Assert.Contains(GameKitBinding.Sent, s => s.method == "OnValveKnockProcessStr");
+		// the first chest box appears after 5 s; a hit asks the server to open it
+		Run("wait 2");
+		Assert.True(Obj("PropBoxs/PropChestBox1/BeginLooking").GetComponent<MeshRenderer>().enabled);
+		Stick("1 0", 150);
+		Run("click " + Ctrl + "/FireBtn\ntick 2");
+		Assert.Contains(GameKitBinding.Sent, s => s.method == "OnPropBoxOpenProcessStr" && s.data == (int)CRPropBoxID.PropChestBoxID1 + "@1000");
+		FromServer("PickUpOneProp", "2");
 		Run("tick 8");
-		Assert.False(sword);
-		Assert.Equal(1, Me.m_STProps[(int)CRPropType.PropSword].PropNum);
 		Assert.Equal("sword", Obj(Ctrl + "/PropBar/Prop1/Sprite").GetComponent<UISprite>().spriteName);
 		Assert.Equal("1", Label(Ctrl + "/PropBar/Prop1/Label"));
 		Assert.Equal("PropKuangS", Obj(Ctrl + "/PropBar/Prop1/Frame").GetComponent<UISprite>().spriteName);
-		Run("click " + Ctrl + "/UseBtn\ntick 2");
+		// the door opens: the props are emptied and the sword leaves the hand, so Use throws nothing
+		GameKitBinding.HostReceive("2", "CRMultiplayerManager", "SetEntranceDoorOpenOrClose", "true");
+		FromServer("", "");
+		Run("tick 2\nclick " + Ctrl + "/UseBtn\ntick 2");
+		Assert.Equal("hand", Me.GetComponentInChildren<CRWeaponManager>().SelectedWeapon.weaponName);
+		Assert.DoesNotContain(GameKitBinding.Sent, s => s.method == "OnPropCreateProcessStr");
+		FromServer("PickUpOneProp", "2");
+		Run("tick 2\nclick " + Ctrl + "/UseBtn\ntick 2\nwait 0.5\nclick " + Ctrl + "/UseBtn\ntick 2");
+		Assert.Single(GameKitBinding.Sent, s => s.method == "OnPropCreateProcessStr" && s.data.StartsWith((int)CRPropType.PropSword + "@"));
 		Assert.Equal(0, Me.m_STProps[(int)CRPropType.PropSword].PropNum);
-		Assert.Contains(Obj("CRGameInfo").GetComponent<CRGameInfo>().props, p => p.m_Proptype == CRPropType.PropSword);
 	}
 
 	[Fact]
-	public void AtZeroBloodTheDiePanelShowsAndTheBarsFollow()
+	public void AtZeroBloodTheControlsGiveWayChangeViewWatchesLivePlayersAndStrikesAreRefused()
 	{
-		StartScene();
+		GameWithBob();
+		GameKitBinding.HostConnectPeer("3", "Ann");
+		GameKitBinding.HostReceive("3", "CRMultiplayerManager", "OtherPlayersInfoToLocation", CRRoundTests.Info("3", "Ann", x: 8));
+		Run("tick 2");
+		Assert.Equal("Bob", Obj("Robber(Clone)/BloodBar/Name").GetComponent<TextMesh>().text);
 		Assert.False(Obj("UIRoot/Panel(YouDie)/RespawnBtn").activeSelf);
-		Run("call GameKitBinding.HostReceive 2 ExampleCharacter DamageToPlayerStrOnline 2@150\ntick 5");
+		FromServer("PickUpOneProp", "3"); // a bow, whose shot from the spectator's view would reach Bob
+		Run("tick 2\nclick " + Ctrl + "/FireBtn");
+		FromServer("DamageToPlayerStrOnline", "2@150"); // killed as I strike: the strike is refused
+		Run("tick 5");
+		Assert.DoesNotContain(GameKitBinding.Sent, s => s.method == "DamageToPlayerStrOnline");
 		Assert.Equal(CRLifeState.Died, Me.getLifeState());
 		Assert.True(Obj("UIRoot/Panel(YouDie)/RespawnBtn").activeSelf);
 		Assert.Equal(0f, Obj("UIRoot/Bars/BloodBar").GetComponent<UISprite>().fillAmount);
+		Assert.False(Obj(Ctrl).activeSelf);
+		Assert.Equal(new Vector3(3, 2, 2), Camera.position); // behind Bob
+		Run("click UIRoot/ChangeViewBtn\ntick");
+		Assert.Equal(new Vector3(8, 2, -4), Camera.position); // behind Ann
 		Run("call VCAnalogJoystickBase.HostSetAxes stick 0 1\ntick 10\nclick UIRoot/Panel(YouDie)/RespawnBtn");
 		Assert.Equal(0f, Obj("ExampleCharacter").transform.position.z);
 		Assert.False(Obj("UIRoot/Panel(YouDie)/RespawnBtn").activeSelf);
@@ -99,7 +150,7 @@ public class CRPlayTests : GameTest
 	[Fact]
 	public void QuickPhrasesAndTypedChatAreFilteredBroadcastAndShown()
 	{
-		StartScene();
+		GameWithBob();
 		Run("click UIRoot/ChatBtn\nclick UIRoot/Panel(Chat)/Phrase5\ntick 2");
 		Assert.Contains("New Player : Don't Kill Me Plz!", GameKitBinding.Sent.Select(s => s.data));
 		Run("set UIRoot/Panel(Chat)/Input/Label UILabel.text you damn| cop\nsend UIRoot/Panel(Chat)/Input OnSubmit x\ntick 2");
@@ -116,10 +167,11 @@ public class CRPlayTests : GameTest
 		GrowthManagerKit.AddCoins(1000);
 		GrowthManagerKit.EnableSkinByName("Skin_3");
 		GrowthManagerKit.SetCurSettedSkin("Skin_3");
-		StartScene();
+		GameWithBob();
 		string wm = "ExampleCharacter/LookObject/Main Camera/Weapon Camera/WeaponManager/";
 		Assert.False(Obj(wm + "Sword/handother1/handright1/jian").GetComponent<MeshRenderer>().enabled);
 		Assert.True(Obj(wm + "Sword/handother1/handright1/jianChristmas").GetComponent<MeshRenderer>().enabled);
 		Assert.Equal("SkinHead_3", Obj("ExampleCharacter").GetComponent<CRExampleSkin>().handmaterial.mainTexture.name);
+		Assert.Equal("SkinBody_1", Obj("Robber(Clone)/Body/trunk/trunk_new").GetComponent<MeshRenderer>().sharedMaterial.name); // Bob wears his skin
 	}
 }

@@ -9,9 +9,9 @@ public class CRRoundTests : GameTest
 
 	// A remote player's CRPlayerInfo line: team 2 robber / 1 cop, connect status 3 Ready / 5 InGame, life 1 alive / 2 dead,
 	// server 0 / client 1.
-	static string Info(string id, string nick, int conn = 5, int team = 2, int life = 1, float x = 5, int winOrLose = 255, int action = 0, int soc = 1)
+	internal static string Info(string id, string nick, int conn = 5, int team = 2, int life = 1, float x = 5, int winOrLose = 255, int action = 0, int soc = 1, float z = 0)
 	{
-		return (life == 1 ? 100 : 0) + "_0_" + life + "_(" + x + ".0, 0.0, 0.0)_(0.0, 0.0, 0.0, 1.0)_(0.0, 0.0, 0.0, 1.0)_" + id + "_" + team + "_"
+		return (life == 1 ? 100 : 0) + "_0_" + life + "_(" + x + ".0, 0.0, " + z + ".0)_(0.0, 0.0, 0.0, 1.0)_(0.0, 0.0, 0.0, 1.0)_" + id + "_" + team + "_"
 			+ conn + "_" + nick + "_(0.0, 0.0, 0.0)_0_0_0_" + action + "_" + soc + "_" + winOrLose + "_0_1_0";
 	}
 
@@ -61,6 +61,11 @@ public class CRRoundTests : GameTest
 		Assert.Equal("Player_1: Select-Robber", Label(Lobby + "PlayerList/PlayerStatusLabel_1"));
 		Assert.Equal("Player_2: NA", Label(Lobby + "PlayerList/PlayerStatusLabel_2"));
 		Assert.Equal("Client", Label(Lobby + "IsServerLabel"));
+		Run("click " + Lobby + "TeamLogo/Logo2");
+		Assert.True(Obj(Lobby + "TeamLogo/Checkbox_TeamLogo_2").GetComponent<UICheckbox>().isChecked);
+		Assert.False(Obj(Lobby + "TeamLogo/Checkbox_TeamLogo_0").GetComponent<UICheckbox>().isChecked);
+		Assert.Equal("TeamLogo_2", Obj("UIRoot/TeamLogo").GetComponent<UISprite>().spriteName);
+		Assert.Equal(CRTeamLogo.TeamLogo_2, Manager.myPlayerInfo.mTeamLogo);
 		Run("click " + Lobby + "RefreshButton\ntick");
 		Assert.Equal("Local Server - WiFi (1/16)", Label(Lobby + "ServerLabel"));
 		Assert.Equal("13140204001", GameKitBinding.SessionId);
@@ -112,7 +117,7 @@ public class CRRoundTests : GameTest
 		PhotonNetwork.HostPlayerLeave(3);
 		Run("tick");
 		Assert.Single(GameObject.FindObjectsOfType(typeof(CRRobber)));
-		Assert.Contains("Ann Disconnected!", Manager.mMessageList);
+		Assert.Contains("Ann Disconnected!", Label("UIRoot/Panel(ChatText)/ChatText"));
 	}
 
 	[Fact]
@@ -122,12 +127,13 @@ public class CRRoundTests : GameTest
 		Run("wait 0.5");
 		if (Manager.myPlayerInfo.mServerOrClient == CRServerOrClient.Server)
 			Assert.Contains(GameKitBinding.Sent, s => s.method == "ServerGameInfoToLocation" && s.data == Manager.myGameInfo.ParseGameInfoToString());
-		// static valve & dynamic valve & ladder & prop box & doors & loose props (index&position&type&rotation) & prop count
+		// static valve & dynamic valve & ladder & prop box, 30 chest boxes & doors & loose props (index&position&type&rotation) & prop count
+		string boxes = "1" + string.Concat(Enumerable.Repeat("_0", 30));
 		GameKitBinding.HostReceive(Manager.serverPeerId == "1000" ? "2000" : Manager.serverPeerId, "CRMultiplayerManager", "ServerGameInfoToLocation",
-			"0&1@1&1@1@1@1_0@4&(1.0, 0.0, 2.0)&1&(0.0, 0.0, 0.0, 1.0)_5&(3.0, 0.0, 2.0)&20&(0.0, 0.0, 0.0, 1.0)@6");
+			"0&1@1&1@1@" + boxes + "@1_0@4&(1.0, 0.0, 2.0)&1&(0.0, 0.0, 0.0, 1.0)_5&(3.0, 0.0, 2.0)&20&(0.0, 0.0, 0.0, 1.0)@6");
 		Run("tick 10");
 		Assert.Equal(CRDoorValveState.DoorValveDown, Obj("Skookum-house1/Valve1").GetComponent<CRValve>().m_Doorvalvestate);
-		Assert.True(Obj("ValveStaticBox/Valve2").GetComponent<MeshRenderer>().enabled);
+		Assert.True(Obj("ValveStaticBox/Slot2/Valve2").GetComponent<MeshRenderer>().enabled);
 		Assert.True(Obj("LadderStaticBox/Ladder1").GetComponent<MeshRenderer>().enabled);
 		Assert.Equal(CRLifeState.Died, Obj("PropBoxs/PropBox1").GetComponent<CRPropBox>().PropBoxLifeState);
 		Assert.Equal(CRDoorState.DoorOpen, Obj("Skookum-house1/doors/Door2").GetComponent<CRDoor>().m_Doorstate);
@@ -136,7 +142,7 @@ public class CRRoundTests : GameTest
 		Assert.Equal(new Vector3(1, 0, 2), info.props[0].transform.position);
 		Assert.Equal(6, info.PropDynamicIndexCount);
 		// a later state without the club removes it
-		Manager.ServerGameInfoToLocation("0&1@1&1@1@1@1_0@5&(3.0, 0.0, 2.0)&20&(0.0, 0.0, 0.0, 1.0)@6");
+		Manager.ServerGameInfoToLocation("0&1@1&1@1@" + boxes + "@1_0@5&(3.0, 0.0, 2.0)&20&(0.0, 0.0, 0.0, 1.0)@6");
 		Run("tick");
 		Assert.Equal(new[] { 5 }, info.props.Select(p => p.m_DynamicIndex));
 		Assert.Null(GameObject.Find("PropClub(Clone)"));
