@@ -13,6 +13,9 @@ using UnityEngine;
 public static class Player
 {
 	public static string ScenesDir;
+	// Prefabs made by this load's scene file, and those of earlier loads: these stay assets, but a new load's
+	// scene file builds its own objects, as a Unity scene does, so lookups pass them by.
+	static readonly HashSet<GameObject> Prefabs = new HashSet<GameObject>(), EarlierPrefabs = new HashSet<GameObject>();
 
 	public static void Main(string[] args)
 	{
@@ -25,7 +28,12 @@ public static class Player
 
 	public static void Start(string firstScene)
 	{
-		EngineHost.SceneLoading = scene => Run("include " + scene);
+		EngineHost.SceneLoading = scene =>
+		{
+			EarlierPrefabs.UnionWith(Prefabs);
+			Prefabs.Clear();
+			Run("include " + scene);
+		};
 		EngineHost.LoadScene(firstScene);
 	}
 
@@ -43,7 +51,7 @@ public static class Player
 					break;
 				case "set": { var m = Member(w[1], w[2]); m.Set(Conv(Rest(line, 3), m.Type)); break; }
 				case "get": { var m = Member(w[1], w[2]); Console.WriteLine(w[1] + " " + w[2] + " = " + Text(m.Get())); break; }
-				case "prefab": EngineHost.MakePrefab(Find(w[1])); break;
+				case "prefab": { GameObject p = Find(w[1]); EngineHost.MakePrefab(p); Prefabs.Add(p); break; }
 				case "include": // runs a scene file (a scene file may run another)
 					string file = ScenesDir == null ? null : Path.Combine(ScenesDir, w[1] + ".txt");
 					if (file != null && File.Exists(file)) foreach (string l in File.ReadAllLines(file)) Run(l);
@@ -96,7 +104,7 @@ public static class Player
 
 	static IEnumerable<GameObject> Roots()
 	{
-		return Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(g => g.transform.parent == null).OrderBy(g => g.name);
+		return Resources.FindObjectsOfTypeAll(typeof(GameObject)).Cast<GameObject>().Where(g => g.transform.parent == null && !EarlierPrefabs.Contains(g)).OrderBy(g => g.name);
 	}
 
 	public static GameObject Find(string path)

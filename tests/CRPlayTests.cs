@@ -32,7 +32,7 @@ public class CRPlayTests : GameTest
 	}
 
 	[Fact]
-	public void JoystickWalksTheViewFollowsASprintALadderIsInstalledAndClimbedAndADragTurns()
+	public void JoystickWalksTheViewFollowsASprintEndsALadderIsInstalledAndClimbedAJumpLandsAndADragTurns()
 	{
 		PlayerPrefs.SetInt("SprintPotionNum", 1);
 		GameWithBob();
@@ -54,14 +54,20 @@ public class CRPlayTests : GameTest
 		Stick("0 1", 16);
 		Assert.Equal(playerActionState.onladder, CRJoyStickController.mInstance.actionState);
 		Assert.True(Obj("ExampleCharacter").transform.position.y > 0.9f);
+		// off the ladder I land; the sprint ends after 10 s; a jump lands too
+		Stick("0 1", 15);
+		Run("wait 10\nclick " + Ctrl + "/JumpBtn\ntick 10");
+		Assert.True(Obj("ExampleCharacter").transform.position.y > 0.5f);
+		Run("wait 2");
+		Assert.Equal(0f, Obj("ExampleCharacter").transform.position.y);
+		Assert.True(Obj("ExampleCharacter").GetComponent<CharacterController>().isGrounded);
+		float z = Obj("ExampleCharacter").transform.position.z;
+		Stick("0 1", 30);
+		Assert.Equal(z + 3f, Obj("ExampleCharacter").transform.position.z, 1); // the sprint is over
 		Run("click UIRoot/CommandBar/Command1");
 		Assert.Equal(playerActionState.dance, CRJoyStickController.mInstance.actionState);
 		// a drag on the right of the screen turns the player and its view
-		foreach (float x in new[] { 600f, 881.25f })
-		{
-			Input.SetTouches(new Touch(0, new Vector2(x, 300), TouchPhase.Moved));
-			Run("tick");
-		}
+		Run("call Input.SetTouch 0 600 300 Moved\ntick\ncall Input.SetTouch 0 881.25 300 Moved\ntick\ncall Input.SetTouch 0 881.25 300 Ended\ntick");
 		Assert.Equal(90f, Obj("ExampleCharacter").transform.eulerAngles.y, 1);
 		Assert.Equal(1f, Obj("ExampleCharacter/LookObject/OldCamera").transform.forward.x, 2);
 	}
