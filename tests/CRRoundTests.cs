@@ -160,6 +160,8 @@ public class CRRoundTests : GameTest
 		Assert.True(Obj("ExampleCharacter").transform.position.x > 100f);
 		Run("wait 3");
 		Assert.Equal("29 : 56", Label("UIRoot/Panel(HUD)/TimeLabel"));
+		PeerSends("2000", Info("2000", "Bob", x: 0, z: 200)); // Bob's avatar, no rigid body, in the escape: no trigger
+		Run("wait 1");
 		PeerSends("2000", Info("2000", "Bob", life: 2));
 		PeerSends("3000", Info("3000", "Ann", life: 2));
 		Run("set ExampleCharacter Transform.position [0,0,200]\ntick 2");

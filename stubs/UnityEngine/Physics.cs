@@ -263,7 +263,7 @@ namespace UnityEngine
                 foreach (var b in all)
                 {
                     if (a == b) continue;
-                    if (Related(a.transform, b.transform) || !ba.Intersects(b.bounds)) continue;
+                    if (Related(a.transform, b.transform) || !ba.Intersects(b.bounds) || !(Moves(a) || Moves(b))) continue;
                     int i = a.GetInstanceID(), j = b.GetInstanceID();
                     now[Math.Min(i, j) * 0x100000000L + Math.Max(i, j)] = new[] { a, b };
                 }
@@ -274,6 +274,8 @@ namespace UnityEngine
             foreach (var p in entered) Send("OnTriggerEnter", p);
             foreach (var p in exited) Send("OnTriggerExit", p);
         }
+        // As in Unity, a pair sends trigger messages only when one side has a Rigidbody or is a CharacterController.
+        static bool Moves(Collider c) { return c is CharacterController || c.GetComponent<Rigidbody>() != null; }
         static void Send(string msg, Collider[] p)
         {
             if (p[0]) p[0].gameObject.SendMessage(msg, p[1], SendMessageOptions.DontRequireReceiver);
