@@ -168,7 +168,7 @@ public class CRPlayTests : GameTest
 	[Fact]
 	public void TheChosenThemeShowsItsWeaponsAndTheSkinDressesTheHand()
 	{
-		PlayerPrefs.SetInt("ThemeUnlocked_" + CRThemeType.ThemeChristmas, 1);
+		GrowthManagerKit.UnlockTheme(CRThemeType.ThemeChristmas); // as the Christmas pack does
 		GrowthManagerKit.SetCurTheme(CRThemeType.ThemeChristmas);
 		GrowthManagerKit.AddCoins(1000);
 		GrowthManagerKit.EnableSkinByName("Skin_3");
