@@ -12,12 +12,12 @@ public class CRPlayTests : GameTest
 	static Transform Camera { get { return Obj("ExampleCharacter/LookObject/Main Camera").transform; } }
 
 	// A local game: Bob (2), the server, stands ahead of me (1000) at (3, 0, 6); I press Start and play in the start room.
-	static void GameWithBob()
+	static void GameWithBob(int bobSkin = 1)
 	{
 		Player.Start("CRScene1");
 		Run("tick");
 		GameKitBinding.HostConnectPeer("2", "Bob");
-		FromServer("", "");
+		GameKitBinding.HostReceive("2", "CRMultiplayerManager", "OtherPlayersInfoToLocation", CRRoundTests.Info("2", "Bob", x: 3, z: 6, soc: 0, skin: bobSkin));
 		Run("click UIRoot/Panel(Lobby)/StartButton\ntick 2");
 	}
 
@@ -125,6 +125,14 @@ public class CRPlayTests : GameTest
 		Run("tick 2\nclick " + Ctrl + "/UseBtn\ntick 2\nwait 0.5\nclick " + Ctrl + "/UseBtn\ntick 2");
 		Assert.Single(GameKitBinding.Sent, s => s.method == "OnPropCreateProcessStr" && s.data.StartsWith((int)CRPropType.PropSword + "@"));
 		Assert.Equal(0, Me.m_STProps[(int)CRPropType.PropSword].PropNum);
+		// Bob gives me a valve and leaves, so I become the server; back at the valve slot, Use installs the valve there
+		// and Use again knocks it in its slot, which opens door 2
+		FromServer("PickUpOneProp", "5");
+		GameKitBinding.HostDisconnectPeer("2");
+		Run("wait 1");
+		Stick("-1 0", 1240);
+		Run("click " + Ctrl + "/UseBtn\ntick 2\nclick " + Ctrl + "/UseBtn\ntick 2");
+		Assert.Equal(CRDoorState.DoorOpen, Obj("Skookum-house1/doors/Door2").GetComponent<CRDoor>().m_Doorstate);
 	}
 
 	[Fact]
@@ -173,11 +181,11 @@ public class CRPlayTests : GameTest
 		GrowthManagerKit.AddCoins(1000);
 		GrowthManagerKit.EnableSkinByName("Skin_3");
 		GrowthManagerKit.SetCurSettedSkin("Skin_3");
-		GameWithBob();
+		GameWithBob(5);
 		string wm = "ExampleCharacter/LookObject/Main Camera/Weapon Camera/WeaponManager/";
 		Assert.False(Obj(wm + "Sword/handother1/handright1/jian").GetComponent<MeshRenderer>().enabled);
 		Assert.True(Obj(wm + "Sword/handother1/handright1/jianChristmas").GetComponent<MeshRenderer>().enabled);
 		Assert.Equal("SkinHead_3", Obj("ExampleCharacter").GetComponent<CRExampleSkin>().handmaterial.mainTexture.name);
-		Assert.Equal("SkinBody_1", Obj("Robber(Clone)/Body/trunk/trunk_new").GetComponent<MeshRenderer>().sharedMaterial.name); // Bob wears his skin
+		Assert.Equal("SkinBody_5", Obj("Robber(Clone)/Body/trunk/trunk_new").GetComponent<MeshRenderer>().sharedMaterial.name); // Bob wears his skin
 	}
 }

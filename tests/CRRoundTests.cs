@@ -9,10 +9,10 @@ public class CRRoundTests : GameTest
 
 	// A remote player's CRPlayerInfo line: team 2 robber / 1 cop, connect status 3 Ready / 5 InGame, life 1 alive / 2 dead,
 	// server 0 / client 1.
-	internal static string Info(string id, string nick, int conn = 5, int team = 2, int life = 1, float x = 5, int winOrLose = 255, int action = 0, int soc = 1, float z = 0)
+	internal static string Info(string id, string nick, int conn = 5, int team = 2, int life = 1, float x = 5, int winOrLose = 255, int action = 0, int soc = 1, float z = 0, int skin = 1)
 	{
 		return (life == 1 ? 100 : 0) + "_0_" + life + "_(" + x + ".0, 0.0, " + z + ".0)_(0.0, 0.0, 0.0, 1.0)_(0.0, 0.0, 0.0, 1.0)_" + id + "_" + team + "_"
-			+ conn + "_" + nick + "_(0.0, 0.0, 0.0)_0_0_0_" + action + "_" + soc + "_" + winOrLose + "_0_1_0";
+			+ conn + "_" + nick + "_(0.0, 0.0, 0.0)_0_0_0_" + action + "_" + soc + "_" + winOrLose + "_0_" + skin + "_0";
 	}
 
 	static void PeerSends(string id, string info) { GameKitBinding.HostReceive(id, "CRMultiplayerManager", "OtherPlayersInfoToLocation", info); }
