@@ -17,7 +17,7 @@ public class CRPlayTests : GameTest
 		Player.Start("CRScene1");
 		Run("tick");
 		GameKitBinding.HostConnectPeer("2", "Bob");
-		GameKitBinding.HostReceive("2", "CRMultiplayerManager", "OtherPlayersInfoToLocation", CRRoundTests.Info("2", "Bob", x: 3, z: 6, soc: 0, skin: bobSkin));
+		FromServer("", "", bobSkin);
 		Run("click UIRoot/Panel(Lobby)/StartButton\ntick 2");
 	}
 
@@ -25,9 +25,9 @@ public class CRPlayTests : GameTest
 	static void Stick(string xy, int frames) { Run("call VCAnalogJoystickBase.HostSetAxes stick " + xy + "\ntick " + frames + "\ncall VCAnalogJoystickBase.HostSetAxes stick 0 0"); }
 
 	// Bob streams his info (silence would drop him) and sends me a message.
-	static void FromServer(string method, string param)
+	static void FromServer(string method, string param, int bobSkin = 1)
 	{
-		GameKitBinding.HostReceive("2", "CRMultiplayerManager", "OtherPlayersInfoToLocation", CRRoundTests.Info("2", "Bob", x: 3, z: 6, soc: 0));
+		GameKitBinding.HostReceive("2", "CRMultiplayerManager", "OtherPlayersInfoToLocation", CRRoundTests.Info("2", "Bob", x: 3, z: 6, soc: 0, skin: bobSkin));
 		if (method != "") GameKitBinding.HostReceive("2", "ExampleCharacter", method, param);
 	}
 
@@ -125,8 +125,8 @@ public class CRPlayTests : GameTest
 		Run("tick 2\nclick " + Ctrl + "/UseBtn\ntick 2\nwait 0.5\nclick " + Ctrl + "/UseBtn\ntick 2");
 		Assert.Single(GameKitBinding.Sent, s => s.method == "OnPropCreateProcessStr" && s.data.StartsWith((int)CRPropType.PropSword + "@"));
 		Assert.Equal(0, Me.m_STProps[(int)CRPropType.PropSword].PropNum);
-		// Bob gives me a valve and leaves, so I become the server; back at the valve slot, Use installs the valve there
-		// and Use again knocks it in its slot, which opens door 2
+		// Bob gives me a valve and leaves, so I become the server; back from my spawn point (x 127) at the valve slot (x 3),
+		// Use installs the valve there and Use again knocks it in its slot, which opens door 2
 		FromServer("PickUpOneProp", "5");
 		GameKitBinding.HostDisconnectPeer("2");
 		Run("wait 1");
