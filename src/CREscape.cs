@@ -19,7 +19,7 @@ public class CREscape : MonoBehaviour {
 	/// <param name="other">Other.</param>
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.gameObject.GetComponent<CRPlayer>().m_Playertype == CRPlayerType.PlayerRobber &&CRGame.mInstance.m_Gamestate == CRGameState.InGame) {
+		if (other.gameObject.GetComponent<CRPlayer>() != null && other.gameObject.GetComponent<CRPlayer>().m_Playertype == CRPlayerType.PlayerRobber &&CRGame.mInstance.m_Gamestate == CRGameState.InGame) {
 			CRMultiplayerManager.mInstance.SetRobberWinOrLoseState(true);
 			CRMultiplayerManager.mInstance.SetCopWinOrLoseState(false);
 

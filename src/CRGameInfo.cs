@@ -189,11 +189,11 @@ public class CRGameInfo : MonoBehaviour
 		{
 			propsInfo += props[j].m_DynamicIndex.ToString();
 			propsInfo += '&';
-			propsInfo += props[j].transform.position.ToString();
+			propsInfo += props[j].transform.position.ToString("F6");
 			propsInfo += '&';
 			propsInfo += ((int)(props[j].m_Proptype)).ToString();
 			propsInfo += '&';
-			propsInfo += props[j].transform.rotation.ToString();
+			propsInfo += props[j].transform.rotation.ToString("F6");
 			if(j < (props.Count - 1))
 			{
 				propsInfo += '_';
@@ -360,6 +360,8 @@ public class CRGameInfo : MonoBehaviour
 
 				if(newProp != null)
 				{
+					string[] rot = infos[3].Split('(')[1].Split(')')[0].Split(',');
+					newProp.transform.rotation = new Quaternion(float.Parse(rot[0]),float.Parse(rot[1]),float.Parse(rot[2]),float.Parse(rot[3]));
 					CRProp newPropScript = newProp.GetComponent<CRProp>();
 					newPropScript.m_DynamicIndex = int.Parse(infos[0]);
 					
@@ -373,6 +375,7 @@ public class CRGameInfo : MonoBehaviour
 
 	void Start () 
 	{
+		Init();
 	}
 	
 	void Update () 

@@ -113,8 +113,10 @@ public class CRJoyStickController : MonoBehaviour
 			moveSpeed *= 1.5f;
 		}
 
-		InitUIEvent ();
+	}
 
+	void OnEnable(){
+		InitUIEvent ();
 	}
 
 	void InitUIEvent(){
@@ -233,13 +235,13 @@ public class CRJoyStickController : MonoBehaviour
 				//行走攻击动画
 				if(movejoystick.y>movejoystick.x&&movejoystick.x>0&&fireFlag)
 				{
-					this.movement *= moveSpeed*movejoystick.y;		
+					this.movement = this.movement.normalized * moveSpeed*movejoystick.y;		
 					actionState=playerActionState.walkattack;
 					StartCoroutine(WalkAttackOver(0.333f));
 				}
 				if(movejoystick.y<=movejoystick.x&&movejoystick.y>0&&fireFlag)
 				{
-					this.movement *= moveSpeed*movejoystick.x;		
+					this.movement = this.movement.normalized * moveSpeed*movejoystick.x;		
 					actionState=playerActionState.walkattack;
 					StartCoroutine(WalkAttackOver(0.333f));
 				}
@@ -271,9 +273,9 @@ public class CRJoyStickController : MonoBehaviour
 					localClimbDir *= -1;
 				}
 
-				// Sideways ladder motion uses absolute axis values turned into world space; the
+				// Sideways ladder motion uses the signed axis values turned into world space; the
 				// sum with the climb vector is scaled by climbSpeed.
-				lateralMove = new Vector3(movejoystick.x, 0f, movejoystick.y);			
+				lateralMove = new Vector3(analogJoystick.AxisX, 0f, analogJoystick.AxisY);			
 				lateralMove = transform.TransformDirection(lateralMove);
 
 				ladderMovement = (localClimbDir + lateralMove);
@@ -360,8 +362,8 @@ public class CRJoyStickController : MonoBehaviour
                 
             }
 
-            // isJumping is cleared only within one frame's length after the one-second mark.
-            if (Time.time - jumpTime >= 1f && Time.time - jumpTime < 1f + Time.deltaTime)
+            // isJumping is cleared on any frame from the one-second mark on.
+            if (Time.time - jumpTime >= 1f)
             {
                 isJumping = false;
             }

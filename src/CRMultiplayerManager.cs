@@ -313,7 +313,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
                     {
                         serverPeerId
                     }, gameObject.name, "OnPropCreateProcessStr", ((int)(prop.m_Proptype)).ToString() + '@' +
-                                                                  prop.transform.position.ToString() + '@' +
+                                                                  prop.transform.position.ToString("F6") + '@' +
                                                                   myPlayerInfo.mId, false);
             }
             Destroy(prop.gameObject);

@@ -81,7 +81,7 @@ public class CRPlayerInfo : MonoBehaviour {
 		int actionStatus, serverOrClient, winOrLose, themeType, teamLogo;
 		float gameRoundTime;
 		float[] position, bodyRotation, gunRotation, firePointPos;
-		// Vectors and quaternions arrive as Unity's ToString text, such as "(1.0, 2.0, 3.0)", so
+		// Vectors and quaternions arrive as Unity's ToString("F6") text, such as "(1.000000, 2.000000, 3.000000)", so
 		// they go through TryParseFloatTuple with their component count.
 		if(!int.TryParse(sArray[0], out hp) ||
 			!int.TryParse(sArray[1], out weaponType) ||
@@ -159,14 +159,14 @@ public class CRPlayerInfo : MonoBehaviour {
 		resultStr = mHp.ToString() + '_' + 
 					((int)mWeaponType).ToString() + '_' + 
 					((int)mStatus).ToString() + '_' +
-					mPosition.ToString() + '_' + 
-					mBodyRotation.ToString() + '_' + 
-					mGunRotation.ToString() + '_' + 
+					mPosition.ToString("F6") + '_' + 
+					mBodyRotation.ToString("F6") + '_' + 
+					mGunRotation.ToString("F6") + '_' + 
 					mId + '_' +  
 					((int)mTeam).ToString() + '_' + 
 					((int)mConnnectStatus) + '_' + 
 					mNickName + '_' + 
-					mFirePointPos.ToString() +'_' +
+					mFirePointPos.ToString("F6") +'_' +
 					mKillNum.ToString() + '_' +
 					mDeadNum.ToString() + '_' +
 					mGameRoundTime.ToString() + '_' +

@@ -7,7 +7,7 @@ public class CRUIEventInteract : MonoBehaviour {
 	//Property.
 	private bool fireButtonCanPress = true;
 
-	void Awake() {
+	void OnEnable() {
 		//Register the event.
 		UIMenuDirector.OnFire += new UIMenuDirector.FireEventHandler(OnFire);
 		UIMenuDirector.OnJump += new UIMenuDirector.JumpEventHandler(OnJump);

@@ -314,7 +314,7 @@ public class UICRSceneDirector : MonoBehaviour {
         if (changeViewBtn != null)
         {
             changeViewBtn.gameObject.SetActive(!bTemp);  //启动视角变化的界面显示
-            CRMultiplayerManager.mInstance.mMessageList.Add("You are now in the Spectator Mode."); 
+            if (!bTemp) CRMultiplayerManager.mInstance.mMessageList.Add("You are now in the Spectator Mode."); 
         }
         else
         {

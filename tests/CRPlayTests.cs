@@ -54,6 +54,9 @@ public class CRPlayTests : GameTest
 		Stick("0 1", 16);
 		Assert.Equal(playerActionState.onladder, CRJoyStickController.mInstance.actionState);
 		Assert.True(Obj("ExampleCharacter").transform.position.y > 0.9f);
+		float x = Obj("ExampleCharacter").transform.position.x;
+		Stick("-1 0", 2); // the stick to the left moves me to the left on the ladder too
+		Assert.True(Obj("ExampleCharacter").transform.position.x < x);
 		// off the ladder I land; the sprint ends after 10 s; a jump lands too
 		Stick("0 1", 15);
 		Run("wait 10\nclick " + Ctrl + "/JumpBtn\ntick 10");
@@ -66,6 +69,10 @@ public class CRPlayTests : GameTest
 		Assert.Equal(z + 3f, Obj("ExampleCharacter").transform.position.z, 1); // the sprint is over
 		Run("click UIRoot/CommandBar/Command1");
 		Assert.Equal(playerActionState.dance, CRJoyStickController.mInstance.actionState);
+		Vector3 p = Obj("ExampleCharacter").transform.position; // a shot while walking keeps the walking speed
+		Run("call VCAnalogJoystickBase.HostSetAxes stick 0.01 1\nclick " + Ctrl + "/FireBtn\ntick\ncall VCAnalogJoystickBase.HostSetAxes stick 0 0");
+		Assert.Equal(playerActionState.walkattack, CRJoyStickController.mInstance.actionState);
+		Assert.Equal(0.1f, (Obj("ExampleCharacter").transform.position - p).magnitude, 3);
 		// a drag on the right of the screen turns the player and its view
 		Run("call Input.SetTouch 0 600 300 Moved\ntick\ncall Input.SetTouch 0 881.25 300 Moved\ntick\ncall Input.SetTouch 0 881.25 300 Ended\ntick");
 		Assert.Equal(90f, Obj("ExampleCharacter").transform.eulerAngles.y, 1);
@@ -81,6 +88,7 @@ public class CRPlayTests : GameTest
 		for (int i = 0; i < 2; i++) PhotonNetwork.HostRPC(bob, "OtherPlayersInfoToLocation", CRRoundTests.Info("2", "Bob", x: 0, z: 2, soc: 0));
 		Run("click UIRoot/Panel(Lobby)/WWStartButton\ntick 2");
 		Assert.Equal("Robber", Obj("Robber(Clone)").tag);
+		Run("set ExampleCharacter CRUIEventInteract.enabled false\ntick\nset ExampleCharacter CRUIEventInteract.enabled true"); // the buttons still reach it
 		Run("click " + Ctrl + "/FireBtn\ntick 2");
 		var hit = PhotonNetwork.SentRPCs.Single(r => r.method == "TransOnlineMessageToObject" && (string)r.args[2] == "DamageToPlayerStrOnline");
 		Assert.Equal(new[] { "2" }, (string[])hit.args[0]);
@@ -187,5 +195,9 @@ public class CRPlayTests : GameTest
 		Assert.True(Obj(wm + "Sword/handother1/handright1/jianChristmas").GetComponent<MeshRenderer>().enabled);
 		Assert.Equal("SkinHead_3", Obj("ExampleCharacter").GetComponent<CRExampleSkin>().handmaterial.mainTexture.name);
 		Assert.Equal("SkinBody_5", Obj("Robber(Clone)/Body/trunk/trunk_new").GetComponent<MeshRenderer>().sharedMaterial.name); // Bob wears his skin
+		string[] state = CRGameInfo.mInstance.ParseGameInfoToString().Split('@'); // Bob, the server, has a club lying about
+		state[5] = "7&(1.0, 0.0, 2.0)&" + (int)CRPropType.PropClub + "&(0.0, 0.0, 0.0, 1.0)";
+		GameKitBinding.HostReceive("2", "CRMultiplayerManager", "ServerGameInfoToLocation", string.Join("@", state));
+		Assert.NotNull(GameObject.Find("PropClubChristmas(Clone)"));
 	}
 }

@@ -85,6 +85,10 @@ public class CRRoundTests : GameTest
 		Run("wait 1");
 		Assert.Contains(GameKitBinding.Sent, s => s.method == "OtherPlayersInfoToLocation" && CRPlayerInfo.ParsePlayerIdFromString(s.data) == "1000");
 		Assert.Equal(2, GameObject.FindObjectsOfType(typeof(CRRobber)).Length);
+		Run("call VCAnalogJoystickBase.HostSetAxes stick 0.77 0\ntick 30\ncall VCAnalogJoystickBase.HostSetAxes stick 0 0\nwait 1");
+		CRPlayerInfo mine = new GameObject("Sent").AddComponent<CRPlayerInfo>(); // where the others see me
+		Assert.True(mine.ParseStringToPlayerInfo(GameKitBinding.Sent.Last(s => s.method == "OtherPlayersInfoToLocation" && CRPlayerInfo.ParsePlayerIdFromString(s.data) == "1000").data));
+		Assert.Equal(Obj("ExampleCharacter").transform.position.x, mine.mPosition.x, 3);
 		PeerSends("2000", Info("2000", "Bob", team: 1, action: 1, soc: Manager.serverPeerId == "2000" ? 0 : 1));
 		Run("tick 6");
 		GameObject bob = Obj("Cop(Clone)");
@@ -130,7 +134,7 @@ public class CRRoundTests : GameTest
 		// static valve & dynamic valve & ladder & prop box, 30 chest boxes & doors & loose props (index&position&type&rotation) & prop count
 		string boxes = "1" + string.Concat(Enumerable.Repeat("_0", 30));
 		GameKitBinding.HostReceive(Manager.serverPeerId == "1000" ? "2000" : Manager.serverPeerId, "CRMultiplayerManager", "ServerGameInfoToLocation",
-			"0&1@1&1@1@" + boxes + "@1_0@4&(1.0, 0.0, 2.0)&1&(0.0, 0.0, 0.0, 1.0)_5&(3.0, 0.0, 2.0)&20&(0.0, 0.0, 0.0, 1.0)@6");
+			"0&1@1&1@1@" + boxes + "@1_0@4&(1.25, 0.0, 2.0)&1&(0.0, 0.7071068, 0.0, 0.7071068)_5&(3.0, 0.0, 2.0)&20&(0.0, 0.0, 0.0, 1.0)@6");
 		Run("tick 10");
 		Assert.Equal(CRDoorValveState.DoorValveDown, Obj("Skookum-house1/Valve1").GetComponent<CRValve>().m_Doorvalvestate);
 		Assert.True(Obj("ValveStaticBox/Slot2/Valve2").GetComponent<MeshRenderer>().enabled);
@@ -139,8 +143,13 @@ public class CRRoundTests : GameTest
 		Assert.Equal(CRDoorState.DoorOpen, Obj("Skookum-house1/doors/Door2").GetComponent<CRDoor>().m_Doorstate);
 		CRGameInfo info = Manager.myGameInfo;
 		Assert.Equal(new[] { CRPropType.PropClub, CRPropType.PropFood1 }, info.props.Select(p => p.m_Proptype));
-		Assert.Equal(new Vector3(1, 0, 2), info.props[0].transform.position);
+		Quaternion turned = new Quaternion(0, 0.7071068f, 0, 0.7071068f);
+		Assert.True(Quaternion.Angle(turned, info.props[0].transform.rotation) < 0.1f);
 		Assert.Equal(6, info.PropDynamicIndexCount);
+		// the state as this side streams it on keeps the club where it lies and as it is turned
+		Manager.ServerGameInfoToLocation(info.ParseGameInfoToString());
+		Assert.Equal(1.25f, info.props[0].transform.position.x, 3);
+		Assert.True(Quaternion.Angle(turned, info.props[0].transform.rotation) < 0.1f);
 		// a later state without the club removes it
 		Manager.ServerGameInfoToLocation("0&1@1&1@1@" + boxes + "@1_0@5&(3.0, 0.0, 2.0)&20&(0.0, 0.0, 0.0, 1.0)@6");
 		Run("tick");
