@@ -352,7 +352,7 @@ public class UIDataReader : MonoBehaviour
 					count++;
 				}
 			}
-			if(count == 0)
+			if(count == 0 && TextBackSprite != null)
 			{
 				TextBackSprite.GetComponent<UISprite>().alpha = 0;
 			}
@@ -427,10 +427,10 @@ public class UIDataReader : MonoBehaviour
 			{
 				if(fpsMsgLineCacheList[i] != string.Empty)
 				{
-					count1 += Time.deltaTime;
+					count1 += 1;
 				}
 			}
-			if(count1 <= 0)
+			if(count1 <= 0 && TextBackSprite != null)
 			{
 				TextBackSprite.GetComponent<UISprite>().alpha = 0;
 			}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UIEventListenerDemo : MonoBehaviour {
 
-	void Start () 
+	void OnEnable () 
     {
         UIMenuDirector.OnGamePaused += OnGamePaused;
         UIMenuDirector.OnGameMenu += OnGameMenu;

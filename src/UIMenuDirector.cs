@@ -588,9 +588,9 @@ public class UIMenuDirector : MonoBehaviour {
 			}
 			break;
 		case PanelTag.CoinTipsPanel:
-			if(coinsPanel != null)
+			if(coinTipsPanel != null)
 			{
-				coinsPanel.SetActiveRecursively(true);
+				coinTipsPanel.SetActiveRecursively(true);
 			}
 			break;
 		case PanelTag.YouWinPanel:
@@ -755,10 +755,10 @@ public class UIMenuDirector : MonoBehaviour {
 			}
 			break;
 		case PanelTag.CoinTipsPanel:
-			if(coinsPanel != null)
+			if(coinTipsPanel != null)
 			{
-				coinsPanel.SetActiveRecursively(false);
-				coinsPanel.SetActive(true);
+				coinTipsPanel.SetActiveRecursively(false);
+				coinTipsPanel.SetActive(true);
 			}
 			break;
 		case PanelTag.YouWinPanel:

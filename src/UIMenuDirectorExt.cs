@@ -289,7 +289,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
 		UIMenuDirector.mInstance.TopDownEvent();
 	}
 	public void PushChatTextBtnPressed() {
-		UIMenuDirector.mInstance.TopDownEvent();
+		UIMenuDirector.mInstance.PushChatTextEvent(true);
 	}
 	public void CRGameOverEvent(int iTag) {
 

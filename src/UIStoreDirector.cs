@@ -66,7 +66,7 @@ public class UIStoreDirector : MonoBehaviour {
 	public UIImageButton setUnlockBtn;	
 	public GameObject skinTipPanel;	
 	public UILabel skinTipLabel;
-	private float	deltaScreenHeight = Screen.height*3.0f/64.0f;
+	private float	deltaScreenHeight;
 	
 	public GameObject skinPagePanel;
 	private GameObject skinPageBtn;
@@ -436,6 +436,7 @@ public class UIStoreDirector : MonoBehaviour {
 	private void Awake()
 	{
 		mInstance = this;
+		deltaScreenHeight = Screen.height*3.0f/64.0f;
 	}
 	
 	private void Start () {

@@ -1,5 +1,5 @@
 /*
- * Clears its label at start, then empties any text it gets once its frame counter passes 256.
+ * Clears its label at start, then empties any text it gets once it has shown it for 256 frames.
  */
 using UnityEngine;
 
@@ -16,8 +16,7 @@ public class UIWWTeamChangeLabel : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// The counter keeps running while the label is empty. Text set after a long idle period is
-		// therefore cleared on the next frame.
+		// The counter runs only while the label shows text, so new text always stays 256 frames.
 		frame ++;
 		if(gameObject.GetComponent<UILabel>().text != string.Empty)
 		{
@@ -26,6 +25,10 @@ public class UIWWTeamChangeLabel : MonoBehaviour {
 				gameObject.GetComponent<UILabel>().text = string.Empty;
 				frame = 0;
 			}
+		}
+		else
+		{
+			frame = 0;
 		}
 	}
 }

@@ -24,7 +24,8 @@ public class UnloadResource : MonoBehaviour {
 	    foreach (Object t in Objs)
 	    {
 	        Mesh msh = (Mesh)t;
-	        msh.Clear();
+	        if (!System.Array.Exists(Resources.FindObjectsOfTypeAll(typeof(MeshFilter)), f => ((MeshFilter)f).sharedMesh == msh))
+	            msh.Clear();
 	        Resources.UnloadAsset(t);
 	    }
 

@@ -91,6 +91,8 @@ public class MultiplayerShooterTests : GameTest
 		Assert.Equal("Change team error: too many cops!", Label(Lobby + "TeamTip"));
 		Run("tick 300");
 		Assert.Equal("", Label(Lobby + "TeamTip"));
+		Run("tick 300\nclick " + Lobby + "CopBtn\ntick"); // tried again after a long wait, the tip shows again
+		Assert.Equal("Change team error: too many cops!", Label(Lobby + "TeamTip"));
 		Run("click " + Lobby + "GoBtn\ntick");
 		Assert.False(Obj("UIRoot/Panel(Lobby)").activeSelf);
 		Assert.Equal("-Robber-", Label("UIRoot/HUD/Team"));
@@ -142,6 +144,9 @@ public class MultiplayerShooterTests : GameTest
 		PhotonNetwork.HostPlayerLeave(3);
 		Run("tick");
 		Assert.Single(Object.FindObjectsOfType(typeof(NetPlayerController)));
+		Run("set ExampleCharacter Transform.position [1.234,0,2.345]\ntick 40");
+		PlayerInfo mine = PlayerInfo.StringToPlayerInfo((string)PhotonNetwork.SentRPCs.Last(r => r.method == "OtherPlayersInfoToLocationOnline").args[0]);
+		Assert.Equal(1.234f, mine.mPosition.x, 3); // where the others see me
 	}
 
 	[Fact]
@@ -193,6 +198,7 @@ public class MultiplayerShooterTests : GameTest
 		PhotonNetwork.HostRPC(3, "AddMessageOnline", "Ann : hi");
 		Run("tick 6");
 		Assert.EndsWith("New Player : hello all\n\nAnn : hi", Label("UIRoot/HUD/Msg"));
+		Assert.Equal(4 * 32f, Obj("UIRoot/HUD/MsgBack").transform.localScale.y); // the feed's back is as high as its four lines
 	}
 
 	[Fact]
