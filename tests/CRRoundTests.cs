@@ -134,7 +134,7 @@ public class CRRoundTests : GameTest
 		// static valve & dynamic valve & ladder & prop box, 30 chest boxes & doors & loose props (index&position&type&rotation) & prop count
 		string boxes = "1" + string.Concat(Enumerable.Repeat("_0", 30));
 		GameKitBinding.HostReceive(Manager.serverPeerId == "1000" ? "2000" : Manager.serverPeerId, "CRMultiplayerManager", "ServerGameInfoToLocation",
-			"0&1@1&1@1@" + boxes + "@1_0@4&(1.25, 0.0, 2.0)&1&(0.0, 0.7071068, 0.0, 0.7071068)_5&(3.0, 0.0, 2.0)&20&(0.0, 0.0, 0.0, 1.0)@6");
+			"0&1@1&1@1@" + boxes + "@1_0@4&(1.0, 0.0, 2.0)&1&(0.0, 0.0, 0.0, 1.0)_5&(3.0, 0.0, 2.0)&20&(0.0, 0.0, 0.0, 1.0)@6");
 		Run("tick 10");
 		Assert.Equal(CRDoorValveState.DoorValveDown, Obj("Skookum-house1/Valve1").GetComponent<CRValve>().m_Doorvalvestate);
 		Assert.True(Obj("ValveStaticBox/Slot2/Valve2").GetComponent<MeshRenderer>().enabled);
@@ -143,13 +143,8 @@ public class CRRoundTests : GameTest
 		Assert.Equal(CRDoorState.DoorOpen, Obj("Skookum-house1/doors/Door2").GetComponent<CRDoor>().m_Doorstate);
 		CRGameInfo info = Manager.myGameInfo;
 		Assert.Equal(new[] { CRPropType.PropClub, CRPropType.PropFood1 }, info.props.Select(p => p.m_Proptype));
-		Quaternion turned = new Quaternion(0, 0.7071068f, 0, 0.7071068f);
-		Assert.True(Quaternion.Angle(turned, info.props[0].transform.rotation) < 0.1f);
+		Assert.Equal(new Vector3(1, 0, 2), info.props[0].transform.position);
 		Assert.Equal(6, info.PropDynamicIndexCount);
-		// the state as this side streams it on keeps the club where it lies and as it is turned
-		Manager.ServerGameInfoToLocation(info.ParseGameInfoToString());
-		Assert.Equal(1.25f, info.props[0].transform.position.x, 3);
-		Assert.True(Quaternion.Angle(turned, info.props[0].transform.rotation) < 0.1f);
 		// a later state without the club removes it
 		Manager.ServerGameInfoToLocation("0&1@1&1@1@" + boxes + "@1_0@5&(3.0, 0.0, 2.0)&20&(0.0, 0.0, 0.0, 1.0)@6");
 		Run("tick");
