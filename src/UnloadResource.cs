@@ -21,10 +21,11 @@ public class UnloadResource : MonoBehaviour {
 	    }
 
 	    Objs = Resources.FindObjectsOfTypeAll(typeof(Mesh));
+	    Object[] meshFilters = Resources.FindObjectsOfTypeAll(typeof(MeshFilter));
 	    foreach (Object t in Objs)
 	    {
 	        Mesh msh = (Mesh)t;
-	        if (!System.Array.Exists(Resources.FindObjectsOfTypeAll(typeof(MeshFilter)), f => ((MeshFilter)f).sharedMesh == msh))
+	        if (!System.Array.Exists(meshFilters, f => ((MeshFilter)f).sharedMesh == msh))
 	            msh.Clear();
 	        Resources.UnloadAsset(t);
 	    }
