@@ -105,8 +105,8 @@ public class CRCop : MonoBehaviour {
 	{
 		m_Blood = 100;
 		m_Lifestate = CRLifeState.Live;
-		m_MillorPlayerAnimationCtrl =(CRMillorPlayerAnimationControl)GetComponent<CRMillorPlayerAnimationControl>();
-		m_MillorPlayerWeaponSelect =(CRMillorPlayerWeaponSelect)GetComponent<CRMillorPlayerWeaponSelect>();
+		m_MillorPlayerAnimationCtrl =GetComponent<CRMillorPlayerAnimationControl>();
+		m_MillorPlayerWeaponSelect =GetComponent<CRMillorPlayerWeaponSelect>();
 	    audioEnemyDie=transform.Find("Audio/EnemyDieAudio").GetComponent<AudioSource>();
 	}
 	void Start () {

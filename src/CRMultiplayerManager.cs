@@ -49,9 +49,9 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
 
     public bool mAutoSelectServer = true;
 
-    public int mWinOrLose = (byte)255;
+    public int mWinOrLose = 255;
 
-    public int mEDoorOpenOrClose = (byte)255;
+    public int mEDoorOpenOrClose = 255;
 
     public bool isPhotonConnected = true;
 
@@ -89,8 +89,8 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
         mInitCopPosition = GameObject.Find("SpawnPosition/PositionCop").transform
             .position;
         mAutoSelectServer = true;
-        mEDoorOpenOrClose = (byte)255;
-        mWinOrLose = (byte)255;
+        mEDoorOpenOrClose = 255;
+        mWinOrLose = 255;
         if (multiplayerMode == CRMultiMode.PhotonCloudOnline)
         {
             CR_MAX_GAME_ROUND_TIME = UserDataController.GetRoundTimeSetting() * 60;
@@ -329,7 +329,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
     {
         string[] propTypePositionPlayerId = param.Split('@');
         CRPropType propType = (CRPropType)(Int32.Parse(propTypePositionPlayerId[0]));
-        string[] strArray =
+        string[] pos =
             propTypePositionPlayerId[1].Split(new char[] {
                 '('
             })[1].Split(new char[] {
@@ -337,7 +337,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
             })[0].Split(new char[] {
                 ','
             });
-        Vector3 position = new Vector3(float.Parse(strArray[0]), float.Parse(strArray[1]), float.Parse(strArray[2]));
+        Vector3 position = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
         OnPropCreateProcess(myGameInfo.CreateAPropObj(propType, position));
     }
 
@@ -756,7 +756,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
 
     public void SynGameRoundTimeLocal()
     {
-        if (mEDoorOpenOrClose != (byte)255)
+        if (mEDoorOpenOrClose != 255)
         {
             if (myPlayerInfo.mConnnectStatus != CRConnectStatus.InGame &&
                 myPlayerInfo.mConnnectStatus != CRConnectStatus.EndGame)
@@ -823,11 +823,11 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
         {
             if (strwinorlose == "win")
             {
-                myPlayerInfo.mWinOrLose = (byte)0;
+                myPlayerInfo.mWinOrLose = 0;
             }
             else if (strwinorlose == "lose")
             {
-                myPlayerInfo.mWinOrLose = (byte)1;
+                myPlayerInfo.mWinOrLose = 1;
             }
             myPlayerInfo.mConnnectStatus = CRConnectStatus.EndGame;
         }
@@ -840,11 +840,11 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
         {
             if (strwinorlose == "win")
             {
-                myPlayerInfo.mWinOrLose = (byte)0;
+                myPlayerInfo.mWinOrLose = 0;
             }
             else if (strwinorlose == "lose")
             {
-                myPlayerInfo.mWinOrLose = (byte)1;
+                myPlayerInfo.mWinOrLose = 1;
             }
             myPlayerInfo.mConnnectStatus = CRConnectStatus.EndGame;
         }
@@ -853,7 +853,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
     [RPC]
     public void SetEntranceDoorOpenOrClose(string strdoorstate)
     {
-        mEDoorOpenOrClose = (byte)1;
+        mEDoorOpenOrClose = 1;
     }
 
     public void SetEntranceDoorState(bool bopenorclose)
@@ -863,7 +863,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour
         plList.CopyTo(peerIds);
         sendMessageToPeersAdapt(peerIds, gameObject.name, "SetEntranceDoorOpenOrClose",
             "null", false);
-        mEDoorOpenOrClose = (byte)1;
+        mEDoorOpenOrClose = 1;
     }
 
     public void SetRobberWinOrLoseState(bool bwinorlose)

@@ -42,8 +42,7 @@ public class UICRSceneBtnEvent : MonoBehaviour {
 			case ButtonName.Food:
 				// The object's name must be the food number, e.g. "3" passes 3; a non-numeric name
 				// makes int.Parse throw.
-				int a = int.Parse(gameObject.name);
-				UICRSceneDirector.mInstance.FoodBtnPressed(a);
+				UICRSceneDirector.mInstance.FoodBtnPressed(int.Parse(gameObject.name));
 				break;
 			default:
 				break;
