@@ -63,8 +63,8 @@ public class CRBloodBar : MonoBehaviour {
 		float hpRatio = (float)m_blood/(float)m_totalNum;
 		// The shift keeps the left end of a unit-width bar fixed. Example: hp 40 of 100 gives
 		// ratio 0.4, x offset -0.3 and width 0.4, so the left edge stays at -0.5.
-		float scalex  = -(1.0f - hpRatio)/2.0f;
-		mBloodTransform.localPosition = new Vector3(scalex,mBloodTransform.localPosition.y,mBloodTransform.localPosition.z);
+		float offsetX  = -(1.0f - hpRatio)/2.0f;
+		mBloodTransform.localPosition = new Vector3(offsetX,mBloodTransform.localPosition.y,mBloodTransform.localPosition.z);
 		mBloodTransform.localScale = new Vector3(hpRatio ,mBloodTransform.localScale.y,mBloodTransform.localScale.z);
 		
 		if(looktTarget == null)

@@ -272,18 +272,18 @@ public class CRGameInfo : MonoBehaviour
 		List<int> needDestroy = new List<int>();
 		for (int j = 0; j < props.Count; j++) 
 		{
-			bool isHasIt = true;
+			bool isMissing = true;
 			
 			for (int k = 0; k < propsInfos.Length; k++) 
 			{
 				infos = propsInfos[k].Split('&');
 				if(int.Parse(infos[0]) == props[j].m_DynamicIndex)
 				{
-					isHasIt = false;
+					isMissing = false;
 					break;
 				}
 			}
-			if(isHasIt)
+			if(isMissing)
 			{
 				needDestroy.Add(j);
 			}

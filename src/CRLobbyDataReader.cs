@@ -230,7 +230,7 @@ public class CRLobbyDataReader : Photon.MonoBehaviour {
 				for (int i = 0; i < CRMultiplayerManager.mInstance.otherPlayersInfoList.Length; i++) 
 				{
 					CRConnectStatus status = CRMultiplayerManager.mInstance.otherPlayersInfoList[i].mConnnectStatus;
-					CRTeamType live =	CRMultiplayerManager.mInstance.otherPlayersInfoList[i].mTeam;
+					CRTeamType team =	CRMultiplayerManager.mInstance.otherPlayersInfoList[i].mTeam;
 
 					if(status == CRConnectStatus.Nil)
 					{
@@ -239,12 +239,12 @@ public class CRLobbyDataReader : Photon.MonoBehaviour {
 
 					if(status == CRConnectStatus.InGame)
 					{
-						if(live == CRTeamType.Cop)
+						if(team == CRTeamType.Cop)
 						{
 							mPlayersStatus [iForIndexD].text = CRMultiplayerManager.mInstance.otherPlayersInfoList[i].mNickName;
 							iForIndexD++;
 						}
-						else if(live == CRTeamType.Robber)
+						else if(team == CRTeamType.Robber)
 						{
 							mPlayersStatus [iForIndexT].text = CRMultiplayerManager.mInstance.otherPlayersInfoList[i].mNickName;
 							iForIndexT++;

@@ -318,9 +318,9 @@ public class CRWeaponScript : MonoBehaviour
 			attackAnimation.Play ("Attack_1");
             RaycastHit hit;
             Vector3 eulerAngles = firePoint.rotation.eulerAngles;
-            Vector3 iDir = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
+            Vector3 rayOrigin = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
             Vector3 forward = goDirection.transform.TransformDirection(Vector3.forward);
-            if (Physics.Raycast(iDir, forward, out hit, 6f))
+            if (Physics.Raycast(rayOrigin, forward, out hit, 6f))
             {
                 if (hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                 {
@@ -418,9 +418,9 @@ public class CRWeaponScript : MonoBehaviour
         StartCoroutine(initArrow(0.3f));
         RaycastHit hit;
         Vector3 eulerAngles = firePoint.rotation.eulerAngles;
-        Vector3 iDir = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
+        Vector3 rayOrigin = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
         Vector3 forward = goDirection.transform.TransformDirection(Vector3.forward);
-        if (Physics.Raycast(iDir, forward, out hit, 30.0f))
+        if (Physics.Raycast(rayOrigin, forward, out hit, 30.0f))
         {
             if (hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
             {
@@ -501,9 +501,9 @@ public class CRWeaponScript : MonoBehaviour
 			attackAnimation.Play ("Attack_1");
             RaycastHit hit;
             Vector3 eulerAngles = firePoint.rotation.eulerAngles;
-            Vector3 iDir = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
+            Vector3 rayOrigin = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
             Vector3 forward = goDirection.transform.TransformDirection(Vector3.forward);
-            if (Physics.Raycast(iDir, forward, out hit, 6f))
+            if (Physics.Raycast(rayOrigin, forward, out hit, 6f))
             {
                 if (hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                 {
@@ -555,9 +555,9 @@ public class CRWeaponScript : MonoBehaviour
 			attackAnimation.Play ("Attack");
             RaycastHit hit;
             Vector3 eulerAngles = firePoint.rotation.eulerAngles;
-            Vector3 iDir = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
+            Vector3 rayOrigin = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
             Vector3 forward = goDirection.transform.TransformDirection(Vector3.forward);
-            if (Physics.Raycast(iDir, forward, out hit, 3f))
+            if (Physics.Raycast(rayOrigin, forward, out hit, 3f))
             {
                 if (hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                 {
@@ -609,9 +609,9 @@ public class CRWeaponScript : MonoBehaviour
 			attackAnimation.Play ("Attack_1");
             RaycastHit hit;
             Vector3 eulerAngles = firePoint.rotation.eulerAngles;
-            Vector3 iDir = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
+            Vector3 rayOrigin = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
             Vector3 forward = goDirection.transform.TransformDirection(Vector3.forward);
-            if (Physics.Raycast(iDir, forward, out hit, 4f))
+            if (Physics.Raycast(rayOrigin, forward, out hit, 4f))
             {
                 if (hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                 {
@@ -661,9 +661,9 @@ public class CRWeaponScript : MonoBehaviour
 			attackAnimation.Play ("Attack_1");
             RaycastHit hit;
             Vector3 eulerAngles = firePoint.rotation.eulerAngles;
-            Vector3 iDir = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
+            Vector3 rayOrigin = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
             Vector3 forward = goDirection.transform.TransformDirection(Vector3.forward);
-            if (Physics.Raycast(iDir, forward, out hit, 5f))
+            if (Physics.Raycast(rayOrigin, forward, out hit, 5f))
             {
                 if (hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                 {
