@@ -45,15 +45,15 @@ public class CRProp : MonoBehaviour {
 					other.gameObject.GetComponent<CRPlayer>().m_STProps[m_proptype].PropNum++;
 					Debug.Log("OnTriggerEnter: add one m_STProps ");
 				}
-				else if(m_proptype >= 20 && m_proptype <30)
+				else if(m_proptype >= (int)CRPropType.PropFood1 && m_proptype <30)
 				{
-					int for_food = m_proptype - 20;
+					int for_food = m_proptype - (int)CRPropType.PropFood1;
 					other.gameObject.GetComponent<CRPlayer>().m_STPropFoods[for_food].PropNum++;
 					Debug.Log("OnTriggerEnter: add one m_STPropFoods ");
 				}
-				else if (m_proptype == 31)
+				else if (m_proptype == (int)CRPropType.PropArmorLv1)
 				{
-					other.gameObject.GetComponent<CRPlayer>().m_ArmorValue = 100;
+					other.gameObject.GetComponent<CRPlayer>().m_ArmorValue = CRPlayer.MAX_VALUE;
 				}
             }
             

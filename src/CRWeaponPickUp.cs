@@ -472,7 +472,7 @@ public class CRWeaponPickUp : MonoBehaviour {
 			throwWeaponName = "sword";
 			GameObject obj;
 			
-			if((int)GrowthManagerKit.GetCurTheme() == 0)
+			if(GrowthManagerKit.GetCurTheme() == CRThemeType.ThemeNormal)
 			{
 				obj = Instantiate(sword, spawnObject.position, spawnObject.rotation) as GameObject;
 				obj.rigidbody.AddForce(-spawnObject.transform.up * throwForce);
@@ -515,7 +515,7 @@ public class CRWeaponPickUp : MonoBehaviour {
 			throwWeaponName = "bow";
 			GameObject obj;
 			
-			if((int)GrowthManagerKit.GetCurTheme() == 0)
+			if(GrowthManagerKit.GetCurTheme() == CRThemeType.ThemeNormal)
 			{
 				obj = Instantiate(bow, spawnObject.position, spawnObject.rotation) as GameObject;
 				obj.rigidbody.AddForce(-spawnObject.transform.up * throwForce);
@@ -558,7 +558,7 @@ public class CRWeaponPickUp : MonoBehaviour {
 			throwWeaponName = "club";
 			GameObject obj;
 			
-			if((int)GrowthManagerKit.GetCurTheme() == 0)
+			if(GrowthManagerKit.GetCurTheme() == CRThemeType.ThemeNormal)
 			{
 				obj = Instantiate(club, spawnObject.position, spawnObject.rotation) as GameObject;
 				obj.rigidbody.AddForce(-spawnObject.transform.up * throwForce);
