@@ -1,6 +1,6 @@
 /*
  * Sets the shared hand material's texture to the current skin's robber hand at start. The first
- * frame the door state is 1 and the local player is PLAYER_CT, it switches once to the cop hand
+ * frame the door state is 1 and the local player is a cop, it switches once to the cop hand
  * texture.
  */
 using UnityEngine;
