@@ -288,7 +288,7 @@ public class UIDataReader : MonoBehaviour
 		case IntDataName.IntData_CRMsg:
 			if(CRMultiplayerManager.mInstance.mMessageList.Count > 0)  // cache new msg when available
 			{
-				string temp = CRMultiplayerManager.mInstance.mMessageList[0] as string;
+				string temp = CRMultiplayerManager.mInstance.mMessageList[0];
 				int realLine = temp.Length / MSG_MAX_LINELENGTH;
 				int lineRest = temp.Length % MSG_MAX_LINELENGTH;
 				
@@ -297,7 +297,7 @@ public class UIDataReader : MonoBehaviour
 					realLine += 1;
 				}
 				
-				for(int i =0; i < 8; i++)
+				for(int i =0; i < MSG_MAX_LINE; i++)
 				{
 					if(i+1 > realLine)
 					{
@@ -307,17 +307,17 @@ public class UIDataReader : MonoBehaviour
 					}
 					
 				}
-				for(int i = 0; i < realLine && i < 8; i++)
+				for(int i = 0; i < realLine && i < MSG_MAX_LINE; i++)
 				{
 					if(i == 0)
 					{
-						msgLineCacheList[8-i-1] = temp.Substring((realLine - i - 1) * MSG_MAX_LINELENGTH, lineRest != 0 ? lineRest : MSG_MAX_LINELENGTH);
+						msgLineCacheList[MSG_MAX_LINE-i-1] = temp.Substring((realLine - i - 1) * MSG_MAX_LINELENGTH, lineRest != 0 ? lineRest : MSG_MAX_LINELENGTH);
 					}
 					else
 					{
-						msgLineCacheList[8-i-1] = temp.Substring((realLine - i - 1) * MSG_MAX_LINELENGTH, MSG_MAX_LINELENGTH);
+						msgLineCacheList[MSG_MAX_LINE-i-1] = temp.Substring((realLine - i - 1) * MSG_MAX_LINELENGTH, MSG_MAX_LINELENGTH);
 					}
-					msgCountList[8-i-1] = 0;
+					msgCountList[MSG_MAX_LINE-i-1] = 0;
 				}
 			
 				
@@ -366,7 +366,7 @@ public class UIDataReader : MonoBehaviour
 		case IntDataName.IntData_CNRMsg:
 			if(CNRMultiplayerManager.mInstance.mMessageList.Count > 0)  // cache new msg when available
 			{
-				string temp = CNRMultiplayerManager.mInstance.mMessageList[0] as string;
+				string temp = CNRMultiplayerManager.mInstance.mMessageList[0];
 				int realLine = temp.Length / MSG_MAX_LINELENGTH;
 				int lineRest = temp.Length % MSG_MAX_LINELENGTH;
 				
@@ -375,7 +375,7 @@ public class UIDataReader : MonoBehaviour
 					realLine += 1;
 				}
 				
-				for(int i =0; i < 8; i++)
+				for(int i =0; i < MSG_MAX_LINE; i++)
 				{
 					if(i+1 > realLine)
 					{
@@ -385,17 +385,17 @@ public class UIDataReader : MonoBehaviour
 					}
 					
 				}
-				for(int i = 0; i < realLine && i < 8; i++)
+				for(int i = 0; i < realLine && i < MSG_MAX_LINE; i++)
 				{
 					if(i == 0)
 					{
-						fpsMsgLineCacheList[8-i-1] = temp.Substring((realLine - i - 1) * MSG_MAX_LINELENGTH, lineRest != 0 ? lineRest : MSG_MAX_LINELENGTH);
+						fpsMsgLineCacheList[MSG_MAX_LINE-i-1] = temp.Substring((realLine - i - 1) * MSG_MAX_LINELENGTH, lineRest != 0 ? lineRest : MSG_MAX_LINELENGTH);
 					}
 					else
 					{
-						fpsMsgLineCacheList[8-i-1] = temp.Substring((realLine - i - 1) * MSG_MAX_LINELENGTH, MSG_MAX_LINELENGTH);
+						fpsMsgLineCacheList[MSG_MAX_LINE-i-1] = temp.Substring((realLine - i - 1) * MSG_MAX_LINELENGTH, MSG_MAX_LINELENGTH);
 					}
-					fpsMsgCountList[8-i-1] = 0;
+					fpsMsgCountList[MSG_MAX_LINE-i-1] = 0;
 				}
 			
 				
@@ -699,17 +699,17 @@ public class UIDataReader : MonoBehaviour
 			
 		case IntDataName.IntData_CRBlood:
 			if(Time.frameCount % 5 == 1)
-		    sprite.fillAmount = CRPlayer.mInstance.getBlood() / 100;
+		    sprite.fillAmount = CRPlayer.mInstance.getBlood() / CRPlayer.MAX_VALUE;
 			break;
 			
 		case IntDataName.IntData_CRHealth:
 			if(Time.frameCount % 5 == 1)
-		    sprite.fillAmount = CRPlayer.mInstance.m_Hunger / 100;
+		    sprite.fillAmount = CRPlayer.mInstance.m_Hunger / CRPlayer.MAX_VALUE;
 			break;
 			
 		case IntDataName.IntData_CRArmor:
 			if(Time.frameCount % 5 == 1)
-		    sprite.fillAmount =CRPlayer.mInstance.m_ArmorValue / 100;
+		    sprite.fillAmount =CRPlayer.mInstance.m_ArmorValue / CRPlayer.MAX_VALUE;
 			break;
 			
 		default:
