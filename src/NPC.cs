@@ -14,9 +14,9 @@ public class NPC : MonoBehaviour {
 	{
 		hero = GameObject.FindGameObjectWithTag( "Player" );
 		camera = Camera.main;
-		float x = collider.bounds.size.y;
-		float y = transform.localScale.y;
-		npcHeight = x * y;
+		float height = collider.bounds.size.y;
+		float scaleY = transform.localScale.y;
+		npcHeight = height * scaleY;
 	}
 	// Update is called once per frame
 	void Update () {

@@ -820,7 +820,7 @@ public class UIMenuDirector : MonoBehaviour {
 	//界面板块统计结束<<<<
 	
 	
-	public void GetWeaponType(UserDataKit.Weapon_Type mtag)
+	public void SetWeaponType(UserDataKit.Weapon_Type mtag)
 	{
 		wTag = mtag;
 	}

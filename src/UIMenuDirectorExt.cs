@@ -99,7 +99,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
 			if(UserDataKit.GetWeaponLevel(mtag)==1)
 			{
 				if(UserDataKit.GetCoins()>=8000){
-				UIMenuDirector.mInstance.GetWeaponType(mtag);
+				UIMenuDirector.mInstance.SetWeaponType(mtag);
 				UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
 				}
 				else{
@@ -110,7 +110,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
 			else if(UserDataKit.GetWeaponLevel(mtag)==2)
 			{
 				if(UserDataKit.GetCoins()>=3000){
-					UIMenuDirector.mInstance.GetWeaponType(mtag);
+					UIMenuDirector.mInstance.SetWeaponType(mtag);
 					UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
 				}
 				else{
@@ -125,7 +125,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
 			if(UserDataKit.GetWeaponLevel(mtag)==1)
 			{
 				if(UserDataKit.GetCoins()>=2000){
-					UIMenuDirector.mInstance.GetWeaponType(mtag);
+					UIMenuDirector.mInstance.SetWeaponType(mtag);
 					UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
 				}
 				else{
@@ -136,7 +136,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
 			else if(UserDataKit.GetWeaponLevel(mtag)==2)
 			{
 				if(UserDataKit.GetCoins()>=10000){
-					UIMenuDirector.mInstance.GetWeaponType(mtag);
+					UIMenuDirector.mInstance.SetWeaponType(mtag);
 					UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
 				}
 				else{
@@ -151,7 +151,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
 			if(UserDataKit.GetWeaponLevel(mtag)==1)
 			{
 				if(UserDataKit.GetCoins()>=4000){
-					UIMenuDirector.mInstance.GetWeaponType(mtag);
+					UIMenuDirector.mInstance.SetWeaponType(mtag);
 					UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
 				}
 				else{
@@ -162,7 +162,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
 			else if(UserDataKit.GetWeaponLevel(mtag)==2)
 			{
 				if(UserDataKit.GetCoins()>=20000){
-					UIMenuDirector.mInstance.GetWeaponType(mtag);
+					UIMenuDirector.mInstance.SetWeaponType(mtag);
 					UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
 				}
 				else{
@@ -177,7 +177,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
 			if(UserDataKit.GetWeaponLevel(mtag)==1)
 			{
 				if(UserDataKit.GetCoins()>=1000){
-					UIMenuDirector.mInstance.GetWeaponType(mtag);
+					UIMenuDirector.mInstance.SetWeaponType(mtag);
 					UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
 				}
 				else{
@@ -188,7 +188,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
 			else if(UserDataKit.GetWeaponLevel(mtag)==2)
 			{
 				if(UserDataKit.GetCoins()>=5000){
-					UIMenuDirector.mInstance.GetWeaponType(mtag);
+					UIMenuDirector.mInstance.SetWeaponType(mtag);
 					UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
 				}
 				else{
